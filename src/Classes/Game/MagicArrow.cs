@@ -5,10 +5,7 @@ using Sce.PlayStation.HighLevel.GameEngine2D;
 using Sce.PlayStation.Core.Audio;
 using YT = MagicArrows.YT;
 using MagicArrows.YT.YTClasses.Core;
-using MagicArrows.YT.YTClasses.Utility;
 using MagicArrows.YT.YTClasses.Graphics;
-using MagicArrows.YT.YTClasses.Input;
-using MagicArrows.YT.YTClasses.Sound;
 using MagicArrows.PSMobile;
 using MagicArrows.Classes.GarsaDex.Defines;
 
@@ -137,7 +134,7 @@ namespace MagicArrows.Classes.Game
 
 				float fRGB = 1.0f;
 				float fAlpha = 1.0f;
-				Classes.YTSets.GraphicsID.TextureID nTexID = Classes.YTSets.GraphicsID.TextureID.TEX_ID_None;
+				Classes.GarsaDex.GraphicsID.TextureID nTexID = Classes.GarsaDex.GraphicsID.TextureID.TEX_ID_None;
 				float nU = 0.0f;
 				float nV = 0.0f;
 				// Clip names carry the panel index so each panel keeps its own clip entry.
@@ -333,15 +330,15 @@ namespace MagicArrows.Classes.Game
 					}
 
 					pertexts = string.Format("LINKMOVEEFFECT_{0}", nPIdx);
-					YTTextureManager.SetImageClip(pertexts, Classes.YTSets.GraphicsID.TextureID.TEX_ID_GAME_PANELS_03, 
+					YTTextureManager.SetImageClip(pertexts, Classes.GarsaDex.GraphicsID.TextureID.TEX_ID_GAME_PANELS_03, 
 					                              194.0f * 2.0f, fArrowVPos * 2.0f, 98.0f, 98.0f, 60.0f * 2.0f, 60.0f * 2.0f);
-					YTTextureManager.DrawClippedTexWithID(pertexts, Classes.YTSets.GraphicsID.TextureID.TEX_ID_GAME_PANELS_03,
+					YTTextureManager.DrawClippedTexWithID(pertexts, Classes.GarsaDex.GraphicsID.TextureID.TEX_ID_GAME_PANELS_03,
 					                                      fDrawPosX, fDrawPosY);
                     System.Console.Write("draw_pos_x {0} draw_pos_y {1}\n",fDrawPosX,fDrawPosY);
 
 					//右とかはみ出たときの処理
 					bool bLooped = false;
-					Classes.YTSets.Defines.iXY iXY = new Classes.YTSets.Defines.iXY();
+					Classes.GarsaDex.Defines.iXY iXY = new Classes.GarsaDex.Defines.iXY();
 
 					// Frame corners come from cells (0,0), (4,0), (0,1) and (0,6), shifted by the
 					// same tutorial offset as the arrow.
@@ -384,9 +381,9 @@ namespace MagicArrows.Classes.Game
 						   &&(fDrawPosX <  490.0f) ) )
 						{
 							pertexts = string.Format("LINKMOVEEFFECT_LOOP_{0}", nPIdx);
-							YTTextureManager.SetImageClip(pertexts, Classes.YTSets.GraphicsID.TextureID.TEX_ID_GAME_PANELS_03, 
+							YTTextureManager.SetImageClip(pertexts, Classes.GarsaDex.GraphicsID.TextureID.TEX_ID_GAME_PANELS_03, 
 							                              194.0f * 2.0f, fArrowVPos * 2.0f, 98.0f, 98.0f, 60.0f * 2.0f, 60.0f * 2.0f);
-							YTTextureManager.DrawClippedTexWithID(pertexts, Classes.YTSets.GraphicsID.TextureID.TEX_ID_GAME_PANELS_03,
+							YTTextureManager.DrawClippedTexWithID(pertexts, Classes.GarsaDex.GraphicsID.TextureID.TEX_ID_GAME_PANELS_03,
 							                                      fDrawPosX,fDrawPosY);
 						}
 					}
@@ -429,20 +426,20 @@ namespace MagicArrows.Classes.Game
 							// otherwise the vertical or horizontal row.
 							if(m_MAD.Panels[nPIdx].bVerticallyMatched == true && m_MAD.Panels[nPIdx].bHorizontallyMatched == true)
 							{
-								YTTextureManager.SetImageClip(pertexts, Classes.YTSets.GraphicsID.TextureID.TEX_ID_GAME_EFF_ELECTRIC_00,
+								YTTextureManager.SetImageClip(pertexts, Classes.GarsaDex.GraphicsID.TextureID.TEX_ID_GAME_EFF_ELECTRIC_00,
 								                              fVPos * 2.0f, 130 * 2.0f, 99.0f, 99.0f, 60.0f * 2.0f, 60.0f * 2.0f, 0);
 							}
 							else if(m_MAD.Panels[nPIdx].bVerticallyMatched == true)
 							{
-								YTTextureManager.SetImageClip(pertexts, Classes.YTSets.GraphicsID.TextureID.TEX_ID_GAME_EFF_ELECTRIC_00,
+								YTTextureManager.SetImageClip(pertexts, Classes.GarsaDex.GraphicsID.TextureID.TEX_ID_GAME_EFF_ELECTRIC_00,
 								                              fVPos * 2.0f, 2 * 2.0f, 99.0f, 99.0f, 60.0f * 2.0f, 60.0f * 2.0f, 0);
 							}
 							else if(m_MAD.Panels[nPIdx].bHorizontallyMatched == true)
 							{
-								YTTextureManager.SetImageClip(pertexts, Classes.YTSets.GraphicsID.TextureID.TEX_ID_GAME_EFF_ELECTRIC_00,
+								YTTextureManager.SetImageClip(pertexts, Classes.GarsaDex.GraphicsID.TextureID.TEX_ID_GAME_EFF_ELECTRIC_00,
 								                              fVPos * 2.0f, 66 * 2.0f, 99.0f, 99.0f, 60.0f * 2.0f, 60.0f * 2.0f, 0);
 							}
-							YTTextureManager.DrawClippedTexWithID(pertexts, Classes.YTSets.GraphicsID.TextureID.TEX_ID_GAME_EFF_ELECTRIC_00, 
+							YTTextureManager.DrawClippedTexWithID(pertexts, Classes.GarsaDex.GraphicsID.TextureID.TEX_ID_GAME_EFF_ELECTRIC_00, 
 							                                      fDrawPosX + 98.0f/2 + 17.0f, fDrawPosY + 98.0f/2 - 15.0f);
 						}
 					}
@@ -469,9 +466,9 @@ namespace MagicArrows.Classes.Game
 							Graphic2DSprite.SetSpriteColor(fParam, fParam, fParam, 1.0f);
 							
 							pertexts = string.Format("PANELFLASHEFFECT{0}", nPIdx);
-							YTTextureManager.SetImageClip(pertexts, Classes.YTSets.GraphicsID.TextureID.TEX_ID_GAME_PANELS_00,
+							YTTextureManager.SetImageClip(pertexts, Classes.GarsaDex.GraphicsID.TextureID.TEX_ID_GAME_PANELS_00,
 							                              0.0f, 384.0f * 2.0f, 132.0f, 132.0f, 160.0f, 160.0f, 0);
-							YTTextureManager.DrawClippedTexWithID(pertexts, Classes.YTSets.GraphicsID.TextureID.TEX_ID_GAME_PANELS_00,
+							YTTextureManager.DrawClippedTexWithID(pertexts, Classes.GarsaDex.GraphicsID.TextureID.TEX_ID_GAME_PANELS_00,
 							                                      fDrawPosX + 98.0f/2 + 132.0f/8 + 2.0f,
 							                                      fDrawPosY + 98.0f/2 - 132.0f/8 - 2.0f);
 						}
@@ -492,7 +489,7 @@ namespace MagicArrows.Classes.Game
 					float fRGB = 1.0f;
 					float fAlpha = 1.0f;
 
-					Classes.YTSets.GraphicsID.TextureID nTexID = Classes.YTSets.GraphicsID.TextureID.TEX_ID_None;
+					Classes.GarsaDex.GraphicsID.TextureID nTexID = Classes.GarsaDex.GraphicsID.TextureID.TEX_ID_None;
 					float nU = 0.0f;
 					float nV = 0.0f;
 					GetPanelBaseTexIDUV(ref m_MAD.Panels[nPIdx],  ref nTexID, ref nU,  ref nV);
@@ -564,7 +561,7 @@ namespace MagicArrows.Classes.Game
 					if(m_MAD.Panels[nPIdx].VanishingToChangeEffWorldPos[ i ].x < 0.0f)continue;//-1.0fだったらスルー
 
 					//drawing effect
-					Classes.YTSets.GraphicsID.TextureID nTexID = Classes.YTSets.GraphicsID.TextureID.TEX_ID_None;
+					Classes.GarsaDex.GraphicsID.TextureID nTexID = Classes.GarsaDex.GraphicsID.TextureID.TEX_ID_None;
 					float nU = 0.0f;
 					float nV = 0.0f;
 					GetPanelBaseTexIDUV(ref m_MAD.Panels[nPIdx],  ref nTexID, ref nU,  ref nV);
@@ -592,7 +589,7 @@ namespace MagicArrows.Classes.Game
 				if(m_MAD.Panels[nPIdx].Dir == PanelDir.PD_None)m_MAD.Panels[nPIdx].Dir = m_MAD.Panels[nPIdx].NextDir;
 				m_MAD.Panels[nPIdx].Color = PanelColor.PC_Link;
 
-				Classes.YTSets.GraphicsID.TextureID nTexID2 = Classes.YTSets.GraphicsID.TextureID.TEX_ID_None;
+				Classes.GarsaDex.GraphicsID.TextureID nTexID2 = Classes.GarsaDex.GraphicsID.TextureID.TEX_ID_None;
 				float nU2 = 0.0f;
 				float nV2 = 0.0f;
 				GetPanelArrowTexIDUV(ref m_MAD.Panels[nPIdx], ref nTexID2, ref nU2, ref nV2);
@@ -635,7 +632,7 @@ namespace MagicArrows.Classes.Game
 						float fRGB = 0.6f;
 						float fAlpha = 1.0f;
 
-						Classes.YTSets.GraphicsID.TextureID nTexID = Classes.YTSets.GraphicsID.TextureID.TEX_ID_None;
+						Classes.GarsaDex.GraphicsID.TextureID nTexID = Classes.GarsaDex.GraphicsID.TextureID.TEX_ID_None;
 						float nU = 0.0f;
 						float nV = 0.0f;
 						GetPanelBaseTexIDUV(ref m_MAD.Panels[m_MAD.FlippingPanels[ nLine, iAlpha ].nPanelID],  ref nTexID, ref nU,  ref nV);
@@ -743,7 +740,7 @@ namespace MagicArrows.Classes.Game
 				float fRGB = 1.0f;
 				float fSlideScale = 1.3f;
 
-				Classes.YTSets.GraphicsID.TextureID nTexID = Classes.YTSets.GraphicsID.TextureID.TEX_ID_None;
+				Classes.GarsaDex.GraphicsID.TextureID nTexID = Classes.GarsaDex.GraphicsID.TextureID.TEX_ID_None;
 				float nU = 0.0f;
 				float nV = 0.0f;
 				GetPanelBaseTexIDUV(ref m_MAD.Panels[m_MAD.nSlidingPanelID],  ref nTexID, ref nU,  ref nV);
@@ -829,8 +826,8 @@ namespace MagicArrows.Classes.Game
 				{
 					Graphic2DSprite.SetSpriteColor(0.0f, 0.0f, 0.0f, 0.8f);
 
-					YTTextureManager.SetImageClip("HUD_PAUSE", Classes.YTSets.GraphicsID.TextureID.TEX_ID_RESIDENT_RECT, 0.0f, 0.0f, 544.0f, 960.0f, 32.0f, 32.0f);
-					YTTextureManager.DrawClippedTexWithID("HUD_PAUSE", Classes.YTSets.GraphicsID.TextureID.TEX_ID_RESIDENT_RECT, 0.0f, 0.0f, 1.0f);
+					YTTextureManager.SetImageClip("HUD_PAUSE", Classes.GarsaDex.GraphicsID.TextureID.TEX_ID_RESIDENT_RECT, 0.0f, 0.0f, 544.0f, 960.0f, 32.0f, 32.0f);
+					YTTextureManager.DrawClippedTexWithID("HUD_PAUSE", Classes.GarsaDex.GraphicsID.TextureID.TEX_ID_RESIDENT_RECT, 0.0f, 0.0f, 1.0f);
 				}
 			}
 

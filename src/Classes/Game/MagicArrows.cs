@@ -9,14 +9,10 @@ namespace MagicArrows.Classes.Game
 
 	using MagicArrows.YT.YTClasses.Core;
 	using MagicArrows.YT.YTClasses.Defines;
-	using MagicArrows.YT.YTClasses.Core.Task;
-	using YTSets.Defines;
-	using YTSets.Table;
+	using MagicArrows.Classes.GarsaDex.Defines;
 	using MagicArrows.Classes.Game.Tables;
-	using MagicArrows.Classes.Game.Tables.Params;
 
 	using MagicArrows.PSMobile;
-	using MagicArrows.PSVita;
 
 	public partial class MagicArrow : YTTask
 	{

@@ -1,5 +1,4 @@
 using MagicArrows.YT.YTClasses.Defines;
-using MagicArrows.YT.YTClasses.Utils;
 
 namespace MagicArrows.Classes.GarsaDex.Defines
 {

@@ -7,8 +7,6 @@ using MagicArrows.YT.YTClasses.Components;
 using MagicArrows.YT.YTClasses.Graphics;
 using MagicArrows.Classes.Game;
 using MagicArrows.Classes.GarsaDex.GraphicsID;
-using MagicArrows.Classes.GarsaDex.SoundID;
-using MagicArrows.Classes.GarsaDex.InputID;
 
 using MagicArrows.PSMobile;
 

@@ -3,7 +3,6 @@ using MagicArrows.YT.YTClasses.Core;
 using MagicArrows.YT.YTClasses.Components;
 using MagicArrows.YT.YTClasses.Graphics;
 using MagicArrows.Classes.GarsaDex.GraphicsID;
-using MagicArrows.Classes.GarsaDex.SoundID;
 
 using Sce.PlayStation.HighLevel.GameEngine2D.Base;
 

@@ -3,7 +3,6 @@ using Sce.PlayStation.Core;
 using Sce.PlayStation.Core.Environment;
 using MagicArrows.YT.YTClasses.Defines;
 using MagicArrows.YT.YTClasses.Core;
-using MagicArrows.YT.YTClasses.Utils;
 using MagicArrows.Classes.GarsaDex.GraphicsID;
 using MagicArrows.PSMobile;
 
