@@ -263,7 +263,7 @@ namespace MagicArrows.Classes.Game
 
 			FlipPanels();
 			ReservedFlipPanels();
-			MovePanels();
+			AnimatePanels();
 			LinkPanels();
 
 			// The combo ends with the last chain, and the level's link wait time returns.
@@ -283,7 +283,7 @@ namespace MagicArrows.Classes.Game
 		/// A pushed panel glides into its new cell over PANEL_PUSHSLIDING_ANM_TIME frames; a
 		/// bumping panel jolts toward its arrow for PANEL_BUMPING_TIME frames.
 		/// </summary>
-		void MovePanels ()
+		void AnimatePanels ()
 		{
 			for ( int i = 0; i < GameDefine.PANEL_MAX; ++i ) {
 				ref PanelData Panel = ref m_MAD.Panels[i];
