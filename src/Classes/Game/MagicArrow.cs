@@ -359,10 +359,13 @@ namespace MagicArrows.Classes.Game
 					
 					GetWorldPosFromPFrameIdx(ref iXY, 0, 1);
 					iXY.y += (int)fPFY;
-					if(bLooped == false && fDrawPosY < (float)iXY.y)
+					// The arrow rests 20 px above its panel, so it has passed the top edge once it
+					// is 20 px above its rest in row 1, as it has passed the bottom edge once it is
+					// 20 px below its rest in row 6.
+					if(bLooped == false && fDrawPosY < (float)iXY.y - 40.0f)
 					{
 						bLooped = true;
-						fDrawPosY -= 588.0f;
+						fDrawPosY += 588.0f;
 					}
 					GetWorldPosFromPFrameIdx(ref iXY, 0, 6);
 					iXY.y += (int)fPFY;
