@@ -1,6 +1,9 @@
+using System.Collections.Generic;
 using System.Linq;
 using MagicArrows.Classes.Game;
 using MagicArrows.Classes.Game.Tables;
+using MagicArrows.PSMobile;
+using Sce.PlayStation.HighLevel.GameEngine2D;
 using Xunit;
 
 namespace MagicArrows.Tests
@@ -59,6 +62,22 @@ namespace MagicArrows.Tests
 			Assert.True(IsNewArrow(Game.Cell(1, 4)));
 			Assert.False(ma.m_MAD.bPanelsLinking);
 			Assert.Equal(ma.m_MAD.nPanelNumForNextLevel - 3, ma.m_MAD.nPanelNumForNextLevel_AHEAD);
+		}
+
+		[Fact]
+		public void ARelayOverTheTopEdgeDrawsItsArrowsCopyInTheBottomRowOnly()
+		{
+			// The link arrows of column 0 are drawn at x 5 + 20: the screen's Y in the upright game.
+			MagicArrow ma = Game.Board("06l6v", "01a3>");
+			Game.Tap(0, 6);
+			List<float> arrowYs = new List<float>();
+			for (int frame = 0; frame < 3 * ma.m_MAD.nPanelLinkingWaitTime; frame++) {
+				Game.Step(1);
+				arrowYs.AddRange(Graphics2D.GetScene().Children.OfType<SpriteUV>().Where(sprite => sprite.Position.Y == 25).Select(sprite => sprite.Position.X));
+			}
+			// Entering row 1 from above, the copy leaves row 6 downward; at rest in row 1 it has none.
+			Assert.Contains(782f, arrowYs);
+			Assert.All(arrowYs, y => Assert.InRange(y, 145f, 806f));
 		}
 
 		[Fact]
