@@ -24,9 +24,8 @@ namespace MagicArrows.PSMobile
 	}
 
 	/// <summary>
-	/// Cuts SpriteUVs out of one texture by string key. Color, blend mode, VertexZ and the
-	/// sprite-list flag are static, so every instance shares them and CreateTexture resets them for
-	/// all.
+	/// Cuts SpriteUVs out of one texture by string key. Color, blend mode and VertexZ are static,
+	/// so every instance shares them and CreateTexture resets them for all.
 	/// </summary>
 	public class Graphic2DSprite
 	{
@@ -48,7 +47,7 @@ namespace MagicArrows.PSMobile
 		// SpriteInfo cache
 		private Dictionary<string,SpriteInfo> m_SpriteInfoCache = new Dictionary<string, SpriteInfo>();
 
-		private static bool m_SetSpriteList;	// Is the spritelist set in the scene ?
+		private bool m_SetSpriteList;	// Is the spritelist set in the scene ?
 
 		//--------------------------------
 		// dispose (destroy)
@@ -57,10 +56,14 @@ namespace MagicArrows.PSMobile
 			// Reset runs first because it uses m_SpriteList, which needs the texture info still
 			// alive.
 			Reset();
-			m_TexInfo.Dispose();
-			m_TexInfo = null;
-			m_Texture.Dispose();
-			m_Texture = null;
+			// A rect instance holds the engine's shared white texture info and no texture of its own.
+			if( m_Texture != null )
+			{
+				m_TexInfo.Dispose();
+				m_TexInfo = null;
+				m_Texture.Dispose();
+				m_Texture = null;
+			}
 		}
 
 		// create texture
@@ -169,8 +172,8 @@ namespace MagicArrows.PSMobile
 					{
 						// Add spriteList to the scene
 						Graphics2D.SceneAddSpriteList(m_SpriteList);
-						// The flag stops the shared sprite list from being added to the scene a
-						// second time.
+						// The flag stops this instance's sprite list from being added to the scene
+						// a second time.
 						m_SetSpriteList	= true;
 					}
 				}
@@ -318,7 +321,10 @@ namespace MagicArrows.PSMobile
 		public void Reset()
 		{
 			// destroy sprite-instance
-			m_SpriteList.Cleanup();
+			if( m_SpriteList != null )
+			{
+				m_SpriteList.Cleanup();
+			}
 
 			// destroy instance of cache
 			m_SpriteUVCache.Clear();
