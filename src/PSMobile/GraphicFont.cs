@@ -44,7 +44,7 @@ namespace MagicArrows.PSMobile
 				// 縦画面の場合 
 				if( PSMApplication.GetScreenType() == PSMApplication.SCREEN_TYPE_VERTICAL )
 				{
-					m_Label[m_UseLabelNum].Angle = Math.Deg2Rad(90.0f);
+					m_Label[i].Angle = Math.Deg2Rad(90.0f);
 				}
 			}
 		}
@@ -67,8 +67,6 @@ namespace MagicArrows.PSMobile
 			{
 				x = (float)(posy);							// X軸 = 縦方向に延びる座標系
 				y = (float)(posx);							// Y軸 = 横方向に延びる座標系
-				// The rotation stays on this label after it is reused in horizontal mode, because
-				// it is never reset to 0.
 				m_Label[m_UseLabelNum].Angle = Math.Deg2Rad(90.0f);
 			}
 			// 横画面の場合
@@ -76,6 +74,7 @@ namespace MagicArrows.PSMobile
 			{
 				x = (float)(posx);							// X軸 = 横方向に延びる座標系
 				y = (float)( Graphics2D.GetGraphicsContext().Screen.Height - posy);	// Y軸 = 縦方向に延びる座標系
+				m_Label[m_UseLabelNum].Angle = 0.0f;
 			}
 
 			m_Label[m_UseLabelNum].Position = new Vector2( x, y );
