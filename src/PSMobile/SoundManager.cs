@@ -81,8 +81,8 @@ namespace MagicArrows.PSMobile
 		// Play ?
 		public static bool IsBGMPlay( string filename )
 		{
-			// Throws if CreateBGM was never called, because m_BgmFilePath is null.
-			if( m_BgmFilePath.CompareTo(filename) == 0 )
+			// Before any CreateBGM there is no path, and no BGM plays.
+			if( m_BgmFilePath != null && m_BgmFilePath.CompareTo(filename) == 0 )
 			{
 				return m_BGMPlaying;
 			}
