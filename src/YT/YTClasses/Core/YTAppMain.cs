@@ -202,7 +202,7 @@ namespace MagicArrows.YT.YTClasses.Core
 			// A zero or negative FPS is ignored.
 			if( nFPS <= 0 ) return;
 			GameTimer pGameTimer = GameTimer.GetInstance();
-			pGameTimer.SetTimer( nFPS );
+			pGameTimer.SetTimerWithFPS( nFPS );
 		}
 
 		public static void StopTimer()
