@@ -11,6 +11,7 @@ namespace MagicArrows.Tests
 			Assert.InRange(Game.SplashFrames, 260, 290);
 			Assert.True(Game.MainMenuAfterSplash);
 			Assert.True(Game.OpeningBgmAfterSplash);
+			Assert.False(Game.OpeningBgmBeforeBoot);
 		}
 
 		[Fact]

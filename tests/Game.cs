@@ -36,12 +36,14 @@ namespace MagicArrows.Tests
 		public static readonly int SplashFrames;
 		public static readonly bool MainMenuAfterSplash;
 		public static readonly bool OpeningBgmAfterSplash;
+		public static readonly bool OpeningBgmBeforeBoot;
 
 		static Game()
 		{
 			string documents = Path.Combine(AppContext.BaseDirectory, "Documents");
 			if (Directory.Exists(documents)) Directory.Delete(documents, true);
 			Console.SetIn(new Script());
+			OpeningBgmBeforeBoot = SoundManager.IsBGMPlay("/Application/asset/sound/opening_00.mp3");
 			AppMain.Initialize();
 
 			while (Main.IsSplashScreen() && SplashFrames < 1000) {
