@@ -74,7 +74,10 @@ namespace MagicArrows.PSMobile
 		// Stop BGM
 		public static void StopBGM()
 		{
-			m_BGMPlayer.Stop();
+			if( m_BGMPlayer != null )
+			{
+				m_BGMPlayer.Stop();
+			}
 			m_BGMPlaying = false;
 		}
 
@@ -113,7 +116,10 @@ namespace MagicArrows.PSMobile
 		// stop all
 		public static void StopAllSound()
 		{
-			m_BGMPlayer.Stop();
+			if( m_BGMPlayer != null )
+			{
+				m_BGMPlayer.Stop();
+			}
 		}
 	}
 }
