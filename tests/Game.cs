@@ -43,6 +43,8 @@ namespace MagicArrows.Tests
 			string documents = Path.Combine(AppContext.BaseDirectory, "Documents");
 			if (Directory.Exists(documents)) Directory.Delete(documents, true);
 			Console.SetIn(new Script());
+			SoundManager.StopBGM();
+			SoundManager.StopAllSound();
 			OpeningBgmBeforeBoot = SoundManager.IsBGMPlay("/Application/asset/sound/opening_00.mp3");
 			AppMain.Initialize();
 
