@@ -253,13 +253,13 @@ namespace MagicArrows.Classes.Game
 							}
 							else
 							{
-								iXY F = new iXY( );
-								F.x = s_SlidingDstPFIdx.x - s_SlidingNowPFIdx.x;
-								F.y = s_SlidingDstPFIdx.y - s_SlidingNowPFIdx.y;
+								iXY DstDif = new iXY( );
+								DstDif.x = s_SlidingDstPFIdx.x - s_SlidingNowPFIdx.x;
+								DstDif.y = s_SlidingDstPFIdx.y - s_SlidingNowPFIdx.y;
 								// Each axis moves by its sign, at most one cell per pass. Both
 								// axes can move in the same pass, which gives a diagonal step.
-								if( F.x != ( 0 ) ) s_SlidingNowPFIdx.x += F.x / System.Math.Abs( F.x );
-								if( F.y != ( 0 ) ) s_SlidingNowPFIdx.y += F.y / System.Math.Abs( F.y );
+								if( DstDif.x != ( 0 ) ) s_SlidingNowPFIdx.x += DstDif.x / System.Math.Abs( DstDif.x );
+								if( DstDif.y != ( 0 ) ) s_SlidingNowPFIdx.y += DstDif.y / System.Math.Abs( DstDif.y );
 							}
 						}
 						while( (!bOver) && (!bBreak) );
@@ -289,7 +289,7 @@ namespace MagicArrows.Classes.Game
 
 			}
 
-			int nDebugDownPID = -1;
+			int nTappedPanelID = -1;
 
 			if( bOnlyClear == false )
 			{
@@ -306,31 +306,31 @@ namespace MagicArrows.Classes.Game
 				if( m_bTouchEnd )
 					return;
 
-				nDebugDownPID = GetPanelID( ref m_TouchingGrid );
+				nTappedPanelID = GetPanelID( ref m_TouchingGrid );
 			}
 			else
 			{
-				nDebugDownPID = GetPanelID( ref ClearPanelFrameIdx );
+				nTappedPanelID = GetPanelID( ref ClearPanelFrameIdx );
 			}
 
-			if( nDebugDownPID == (-1) )
+			if( nTappedPanelID == (-1) )
 				return;
 
 
-			if( 0 <= nDebugDownPID )
+			if( 0 <= nTappedPanelID )
 			{
-				if( m_MAD.Panels[nDebugDownPID].bVanishing )
+				if( m_MAD.Panels[nTappedPanelID].bVanishing )
 					return;
 
-				switch( m_MAD.Panels[nDebugDownPID].Kind )
+				switch( m_MAD.Panels[nTappedPanelID].Kind )
 				{
 					case PanelKind.PK_Arrow:
-						PrepareFlippingPanels( nDebugDownPID );
+						PrepareFlippingPanels( nTappedPanelID );
 						break;
 
 					case PanelKind.PK_Link:
 
-						if( m_MAD.Panels[nDebugDownPID].bLinking )/* if already linking panel */
+						if( m_MAD.Panels[nTappedPanelID].bLinking )/* if already linking panel */
 						{
 							break;
 						}
@@ -344,21 +344,21 @@ namespace MagicArrows.Classes.Game
 								m_HUD_fPuzzleStepEffScale = 1.0f;
 							}
 
-							m_MAD.Panels[nDebugDownPID].bLinking = true;
-							m_MAD.Panels[nDebugDownPID].nLinkingWaitTimer = m_MAD.nPanelLinkingWaitTime;
-							m_MAD.Panels[nDebugDownPID].nLinkingSupportTimer = m_MAD.nPanelLinkingSupportTime;
-							m_MAD.Panels[nDebugDownPID].nLinkingCnt = 1;
-							m_MAD.Panels[nDebugDownPID].nLinkingOverLinkCnt = 0;
-							m_MAD.Panels[nDebugDownPID].bLinkMoveEff = true;
+							m_MAD.Panels[nTappedPanelID].bLinking = true;
+							m_MAD.Panels[nTappedPanelID].nLinkingWaitTimer = m_MAD.nPanelLinkingWaitTime;
+							m_MAD.Panels[nTappedPanelID].nLinkingSupportTimer = m_MAD.nPanelLinkingSupportTime;
+							m_MAD.Panels[nTappedPanelID].nLinkingCnt = 1;
+							m_MAD.Panels[nTappedPanelID].nLinkingOverLinkCnt = 0;
+							m_MAD.Panels[nTappedPanelID].bLinkMoveEff = true;
 							iXY TmpXY = new iXY( );
-							GetWorldPosFromPFrameIdx( ref TmpXY, ref m_MAD.Panels[nDebugDownPID].PanelFrameIdx );
-							m_MAD.Panels[nDebugDownPID].LinkMoveEffPos.x = TmpXY.x;
-							m_MAD.Panels[nDebugDownPID].LinkMoveEffPos.y = TmpXY.y;
-							m_MAD.Panels[nDebugDownPID].LinkMoveEffDir = m_MAD.Panels[nDebugDownPID].Dir;
+							GetWorldPosFromPFrameIdx( ref TmpXY, ref m_MAD.Panels[nTappedPanelID].PanelFrameIdx );
+							m_MAD.Panels[nTappedPanelID].LinkMoveEffPos.x = TmpXY.x;
+							m_MAD.Panels[nTappedPanelID].LinkMoveEffPos.y = TmpXY.y;
+							m_MAD.Panels[nTappedPanelID].LinkMoveEffDir = m_MAD.Panels[nTappedPanelID].Dir;
 
 
 							++m_MAD.uComboCnt;
-							m_MAD.Panels[nDebugDownPID].uComboNum = m_MAD.uComboCnt;
+							m_MAD.Panels[nTappedPanelID].uComboNum = m_MAD.uComboCnt;
 
 
 
@@ -379,24 +379,24 @@ namespace MagicArrows.Classes.Game
 								}
 							}
 
-							m_MAD.Panels[nDebugDownPID].nLinkingID = LinkingID;
+							m_MAD.Panels[nTappedPanelID].nLinkingID = LinkingID;
 
 
 
 
 							// Clearing bChangingPlain must also decrement nPlainChangeNum, or the
 							// counter drifts from the panel flags.
-							if( m_MAD.Panels[nDebugDownPID].bChangingPlain )
+							if( m_MAD.Panels[nTappedPanelID].bChangingPlain )
 							{
-								m_MAD.Panels[nDebugDownPID].bChangingPlain = false;
+								m_MAD.Panels[nTappedPanelID].bChangingPlain = false;
 								--m_MAD.nPlainChangeNum;
 							}
 
 
 							if( m_MAD.bEndlessMode )
 							{
-								int[] LinkCntParam = { m_MAD.Panels[nDebugDownPID].nLinkingCnt, m_MAD.nPanelLinkingWaitTime, 0 };
-								iXY TmpWPos = m_MAD.Panels[nDebugDownPID].WorldPos;
+								int[] LinkCntParam = { m_MAD.Panels[nTappedPanelID].nLinkingCnt, m_MAD.nPanelLinkingWaitTime, 0 };
+								iXY TmpWPos = m_MAD.Panels[nTappedPanelID].WorldPos;
 								if( m_MAD.bTutorialMode == true )
 									TmpWPos.y += -52;
 								MEF.StartEffect( EffectKind.EK_LinkCounter, TmpWPos, LinkCntParam );
@@ -407,8 +407,8 @@ namespace MagicArrows.Classes.Game
 							int nAddScore = (int)( EndlessScoreCalcParamTable.s_EndlessScoreCalcParam.uLinkScorePerPanel * EndlessScoreCalcParamTable.s_EndlessScoreCalcParam.LinkScoreAdjTbl[0] );
 							this.AddScore( nAddScore );
 
-							if( m_MAD.Panels[nDebugDownPID].nLinkingCnt > (long)(m_MAD.uBestLinkCnt) )
-								m_MAD.uBestLinkCnt = (uint)(m_MAD.Panels[nDebugDownPID].nLinkingCnt);
+							if( m_MAD.Panels[nTappedPanelID].nLinkingCnt > (long)(m_MAD.uBestLinkCnt) )
+								m_MAD.uBestLinkCnt = (uint)(m_MAD.Panels[nTappedPanelID].nLinkingCnt);
 
 							++m_MAD.uMagicStartCnt;
 							// Caps the counter at 999999999 so it cannot wrap.
@@ -774,7 +774,7 @@ namespace MagicArrows.Classes.Game
 
 			// Counts slots that were busy at the start of the frame, including ones finishing now.
 			// bPanelsFlipping therefore clears one frame after the last flip ends.
-			int bFlippingCnt = 0;
+			int nFlippingCnt = 0;
 
 			for( int i = 0; i < 3; ++i )
 			{
@@ -808,11 +808,11 @@ namespace MagicArrows.Classes.Game
 
 						m_MAD.FlippingPanels[i, k].nPanelID = ( -1 );
 					}
-					++bFlippingCnt;
+					++nFlippingCnt;
 				}
 			}
 
-			if( bFlippingCnt == 0 )
+			if( nFlippingCnt == 0 )
 			{
 				m_MAD.bPanelsFlipping = false;
 			}

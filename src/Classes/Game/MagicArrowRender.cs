@@ -24,7 +24,7 @@ namespace MagicArrows.Classes.Game
 			if(m_Drawed == false){m_Drawed = true;}
 			else{ m_Drawed = false; return true;}
 
-			String pertexts;
+			String pClipKey;
 			MagicArrows.Classes.GarsaDex.GameMain.GameMain pGameMain = MagicArrows.YT.YTClasses.Core.YTAppMain.GetGameMain();
 
 			MenuManager pMenuManager = MenuManager.GetSharedInstance();
@@ -76,9 +76,9 @@ namespace MagicArrows.Classes.Game
 			else if(m_MAD.bPuzzleEndingMode)
 			{
 				Graphic2DSprite.SetSpriteColor(1.0f, 1.0f, 1.0f, 1.0f);
-				pertexts = "PUZZLE_ENDING_00_00";
-				YTTextureManager.SetImageClip(pertexts, MagicArrows.Classes.GarsaDex.GraphicsID.TextureID.TEX_ID_GAME_UI_PUZZLE_ENDING_MENU_00, 0.0f, 0.0f, 528.0f, 792.0f, 640.0f, 960.0f);
-				YTTextureManager.DrawClippedTexWithID(pertexts, MagicArrows.Classes.GarsaDex.GraphicsID.TextureID.TEX_ID_GAME_UI_PUZZLE_ENDING_MENU_00, 0.0f, 70.0f, 1.0f);
+				pClipKey = "PUZZLE_ENDING_00_00";
+				YTTextureManager.SetImageClip(pClipKey, MagicArrows.Classes.GarsaDex.GraphicsID.TextureID.TEX_ID_GAME_UI_PUZZLE_ENDING_MENU_00, 0.0f, 0.0f, 528.0f, 792.0f, 640.0f, 960.0f);
+				YTTextureManager.DrawClippedTexWithID(pClipKey, MagicArrows.Classes.GarsaDex.GraphicsID.TextureID.TEX_ID_GAME_UI_PUZZLE_ENDING_MENU_00, 0.0f, 70.0f, 1.0f);
 			}
 
 
@@ -135,11 +135,11 @@ namespace MagicArrows.Classes.Game
 				float fRGB = 1.0f;
 				float fAlpha = 1.0f;
 				Classes.GarsaDex.GraphicsID.TextureID nTexID = Classes.GarsaDex.GraphicsID.TextureID.TEX_ID_None;
-				float nU = 0.0f;
-				float nV = 0.0f;
+				float fU = 0.0f;
+				float fV = 0.0f;
 				// Clip names carry the panel index so each panel keeps its own clip entry.
-				GetPanelBaseTexIDUV(ref m_MAD.Panels[nPIdx],  ref nTexID, ref nU,  ref nV);
-				pertexts = string.Format("PANELBASE_{0}", nPIdx);
+				GetPanelBaseTexIDUV(ref m_MAD.Panels[nPIdx],  ref nTexID, ref fU,  ref fV);
+				pClipKey = string.Format("PANELBASE_{0}", nPIdx);
 
 				float fDrawPosX = m_MAD.Panels[nPIdx].WorldPos.x;
 				float fDrawPosY = m_MAD.Panels[nPIdx].WorldPos.y;
@@ -218,15 +218,15 @@ namespace MagicArrows.Classes.Game
 				 || (m_MAD.bEndlessMode == false))
 				{
 					// UVs are doubled, so a 60-unit cell spans 120 texels.
-					YTTextureManager.SetImageClip(pertexts, nTexID, nU * 2.0f, nV * 2.0f, fPFPanelSize, fPFPanelSize,
+					YTTextureManager.SetImageClip(pClipKey, nTexID, fU * 2.0f, fV * 2.0f, fPFPanelSize, fPFPanelSize,
 					                              60.0f * 2.0f, 60.0f * 2.0f, 0);
-					YTTextureManager.DrawClippedTexWithID(pertexts, nTexID, fDrawPosX + 98.0f/2,
+					YTTextureManager.DrawClippedTexWithID(pClipKey, nTexID, fDrawPosX + 98.0f/2,
 					                                         fDrawPosY + 98.0f/2, fPFPanelScale * fAnmScale);
 				}
 
 
-				GetPanelArrowTexIDUV(ref m_MAD.Panels[nPIdx], ref nTexID, ref nU, ref nV);
-				pertexts = string.Format("PANELARROW_{0}", nPIdx);
+				GetPanelArrowTexIDUV(ref m_MAD.Panels[nPIdx], ref nTexID, ref fU, ref fV);
+				pClipKey = string.Format("PANELARROW_{0}", nPIdx);
 
 
 				if(m_MAD.Panels[nPIdx].bChangingPlain == true)
@@ -274,9 +274,9 @@ namespace MagicArrows.Classes.Game
 				}
 
 
-				YTTextureManager.SetImageClip(pertexts, nTexID, nU * 2.0f, nV * 2.0f,
+				YTTextureManager.SetImageClip(pClipKey, nTexID, fU * 2.0f, fV * 2.0f,
 				                              fPFPanelSize, fPFPanelSize, fPFPanelSize * 2.0f, fPFPanelSize * 2.0f, 0);
-				YTTextureManager.DrawClippedTexWithID(pertexts, nTexID, fDrawPosX + 98.0f/2,
+				YTTextureManager.DrawClippedTexWithID(pClipKey, nTexID, fDrawPosX + 98.0f/2,
 				                                      fDrawPosY + 98.0f/2, fPFPanelScale * fAnmScale);
 			}
 
@@ -329,47 +329,47 @@ namespace MagicArrows.Classes.Game
 						break;
 					}
 
-					pertexts = string.Format("LINKMOVEEFFECT_{0}", nPIdx);
-					YTTextureManager.SetImageClip(pertexts, Classes.GarsaDex.GraphicsID.TextureID.TEX_ID_GAME_PANELS_03, 
+					pClipKey = string.Format("LINKMOVEEFFECT_{0}", nPIdx);
+					YTTextureManager.SetImageClip(pClipKey, Classes.GarsaDex.GraphicsID.TextureID.TEX_ID_GAME_PANELS_03, 
 					                              194.0f * 2.0f, fArrowVPos * 2.0f, 98.0f, 98.0f, 60.0f * 2.0f, 60.0f * 2.0f);
-					YTTextureManager.DrawClippedTexWithID(pertexts, Classes.GarsaDex.GraphicsID.TextureID.TEX_ID_GAME_PANELS_03,
+					YTTextureManager.DrawClippedTexWithID(pClipKey, Classes.GarsaDex.GraphicsID.TextureID.TEX_ID_GAME_PANELS_03,
 					                                      fDrawPosX, fDrawPosY);
                     System.Console.Write("draw_pos_x {0} draw_pos_y {1}\n",fDrawPosX,fDrawPosY);
 
 					//右とかはみ出たときの処理
 					bool bLooped = false;
-					Classes.GarsaDex.Defines.iXY iXY = new Classes.GarsaDex.Defines.iXY();
+					Classes.GarsaDex.Defines.iXY FrameCornerPos = new Classes.GarsaDex.Defines.iXY();
 
 					// Frame corners come from cells (0,0), (4,0), (0,1) and (0,6), shifted by the
 					// same tutorial offset as the arrow.
-					GetWorldPosFromPFrameIdx(ref iXY, 0, 0);
-					iXY.y += (int)fPFY;
-					if(bLooped == false && fDrawPosX < (float)iXY.x)
+					GetWorldPosFromPFrameIdx(ref FrameCornerPos, 0, 0);
+					FrameCornerPos.y += (int)fPFY;
+					if(bLooped == false && fDrawPosX < (float)FrameCornerPos.x)
 					{
 						bLooped = true;
 						fDrawPosX += 490.0f;
 					}
-					GetWorldPosFromPFrameIdx(ref iXY, 4, 0);
-					iXY.y += (int)fPFY;
-					if(bLooped == false && fDrawPosX > (float)iXY.x)
+					GetWorldPosFromPFrameIdx(ref FrameCornerPos, 4, 0);
+					FrameCornerPos.y += (int)fPFY;
+					if(bLooped == false && fDrawPosX > (float)FrameCornerPos.x)
 					{
 						bLooped = true;
 						fDrawPosX -= 490.0f;
 					}
 					
-					GetWorldPosFromPFrameIdx(ref iXY, 0, 1);
-					iXY.y += (int)fPFY;
+					GetWorldPosFromPFrameIdx(ref FrameCornerPos, 0, 1);
+					FrameCornerPos.y += (int)fPFY;
 					// The arrow rests 20 px above its panel, so it has passed the top edge once it
 					// is 20 px above its rest in row 1, as it has passed the bottom edge once it is
 					// 20 px below its rest in row 6.
-					if(bLooped == false && fDrawPosY < (float)iXY.y - 40.0f)
+					if(bLooped == false && fDrawPosY < (float)FrameCornerPos.y - 40.0f)
 					{
 						bLooped = true;
 						fDrawPosY += 588.0f;
 					}
-					GetWorldPosFromPFrameIdx(ref iXY, 0, 6);
-					iXY.y += (int)fPFY;
-					if(bLooped == false && fDrawPosY > (float)iXY.y)
+					GetWorldPosFromPFrameIdx(ref FrameCornerPos, 0, 6);
+					FrameCornerPos.y += (int)fPFY;
+					if(bLooped == false && fDrawPosY > (float)FrameCornerPos.y)
 					{
 						bLooped = true;
 						fDrawPosY -= 588.0f;
@@ -383,10 +383,10 @@ namespace MagicArrows.Classes.Game
 						 && ( (fDrawPosX > -49.0f)
 						   &&(fDrawPosX <  490.0f) ) )
 						{
-							pertexts = string.Format("LINKMOVEEFFECT_LOOP_{0}", nPIdx);
-							YTTextureManager.SetImageClip(pertexts, Classes.GarsaDex.GraphicsID.TextureID.TEX_ID_GAME_PANELS_03, 
+							pClipKey = string.Format("LINKMOVEEFFECT_LOOP_{0}", nPIdx);
+							YTTextureManager.SetImageClip(pClipKey, Classes.GarsaDex.GraphicsID.TextureID.TEX_ID_GAME_PANELS_03, 
 							                              194.0f * 2.0f, fArrowVPos * 2.0f, 98.0f, 98.0f, 60.0f * 2.0f, 60.0f * 2.0f);
-							YTTextureManager.DrawClippedTexWithID(pertexts, Classes.GarsaDex.GraphicsID.TextureID.TEX_ID_GAME_PANELS_03,
+							YTTextureManager.DrawClippedTexWithID(pClipKey, Classes.GarsaDex.GraphicsID.TextureID.TEX_ID_GAME_PANELS_03,
 							                                      fDrawPosX,fDrawPosY);
 						}
 					}
@@ -421,7 +421,7 @@ namespace MagicArrows.Classes.Game
 
 							Graphic2DSprite.SetSpriteColor(fParam, fParam, fParam, 1.0f);
 
-							pertexts = string.Format("MAEFFECT{0}", nPIdx);
+							pClipKey = string.Format("MAEFFECT{0}", nPIdx);
 							// Two-frame animation, chosen by the electric animation counter.
 							float fVPos = (m_MAD.Panels[nPIdx].nElectricEffAnmCnt == 0) ? 1 * 2.0f : 33 * 2.0f;
 
@@ -429,20 +429,20 @@ namespace MagicArrows.Classes.Game
 							// otherwise the vertical or horizontal row.
 							if(m_MAD.Panels[nPIdx].bVerticallyMatched == true && m_MAD.Panels[nPIdx].bHorizontallyMatched == true)
 							{
-								YTTextureManager.SetImageClip(pertexts, Classes.GarsaDex.GraphicsID.TextureID.TEX_ID_GAME_EFF_ELECTRIC_00,
+								YTTextureManager.SetImageClip(pClipKey, Classes.GarsaDex.GraphicsID.TextureID.TEX_ID_GAME_EFF_ELECTRIC_00,
 								                              fVPos * 2.0f, 130 * 2.0f, 99.0f, 99.0f, 60.0f * 2.0f, 60.0f * 2.0f, 0);
 							}
 							else if(m_MAD.Panels[nPIdx].bVerticallyMatched == true)
 							{
-								YTTextureManager.SetImageClip(pertexts, Classes.GarsaDex.GraphicsID.TextureID.TEX_ID_GAME_EFF_ELECTRIC_00,
+								YTTextureManager.SetImageClip(pClipKey, Classes.GarsaDex.GraphicsID.TextureID.TEX_ID_GAME_EFF_ELECTRIC_00,
 								                              fVPos * 2.0f, 2 * 2.0f, 99.0f, 99.0f, 60.0f * 2.0f, 60.0f * 2.0f, 0);
 							}
 							else if(m_MAD.Panels[nPIdx].bHorizontallyMatched == true)
 							{
-								YTTextureManager.SetImageClip(pertexts, Classes.GarsaDex.GraphicsID.TextureID.TEX_ID_GAME_EFF_ELECTRIC_00,
+								YTTextureManager.SetImageClip(pClipKey, Classes.GarsaDex.GraphicsID.TextureID.TEX_ID_GAME_EFF_ELECTRIC_00,
 								                              fVPos * 2.0f, 66 * 2.0f, 99.0f, 99.0f, 60.0f * 2.0f, 60.0f * 2.0f, 0);
 							}
-							YTTextureManager.DrawClippedTexWithID(pertexts, Classes.GarsaDex.GraphicsID.TextureID.TEX_ID_GAME_EFF_ELECTRIC_00, 
+							YTTextureManager.DrawClippedTexWithID(pClipKey, Classes.GarsaDex.GraphicsID.TextureID.TEX_ID_GAME_EFF_ELECTRIC_00, 
 							                                      fDrawPosX + 98.0f/2 + 17.0f, fDrawPosY + 98.0f/2 - 15.0f);
 						}
 					}
@@ -468,10 +468,10 @@ namespace MagicArrows.Classes.Game
 							
 							Graphic2DSprite.SetSpriteColor(fParam, fParam, fParam, 1.0f);
 							
-							pertexts = string.Format("PANELFLASHEFFECT{0}", nPIdx);
-							YTTextureManager.SetImageClip(pertexts, Classes.GarsaDex.GraphicsID.TextureID.TEX_ID_GAME_PANELS_00,
+							pClipKey = string.Format("PANELFLASHEFFECT{0}", nPIdx);
+							YTTextureManager.SetImageClip(pClipKey, Classes.GarsaDex.GraphicsID.TextureID.TEX_ID_GAME_PANELS_00,
 							                              0.0f, 384.0f * 2.0f, 132.0f, 132.0f, 160.0f, 160.0f, 0);
-							YTTextureManager.DrawClippedTexWithID(pertexts, Classes.GarsaDex.GraphicsID.TextureID.TEX_ID_GAME_PANELS_00,
+							YTTextureManager.DrawClippedTexWithID(pClipKey, Classes.GarsaDex.GraphicsID.TextureID.TEX_ID_GAME_PANELS_00,
 							                                      fDrawPosX + 98.0f/2 + 132.0f/8 + 2.0f,
 							                                      fDrawPosY + 98.0f/2 - 132.0f/8 - 2.0f);
 						}
@@ -493,11 +493,11 @@ namespace MagicArrows.Classes.Game
 					float fAlpha = 1.0f;
 
 					Classes.GarsaDex.GraphicsID.TextureID nTexID = Classes.GarsaDex.GraphicsID.TextureID.TEX_ID_None;
-					float nU = 0.0f;
-					float nV = 0.0f;
-					GetPanelBaseTexIDUV(ref m_MAD.Panels[nPIdx],  ref nTexID, ref nU,  ref nV);
+					float fU = 0.0f;
+					float fV = 0.0f;
+					GetPanelBaseTexIDUV(ref m_MAD.Panels[nPIdx],  ref nTexID, ref fU,  ref fV);
 
-					pertexts = string.Format("HITPANEL_00_{0}", nPIdx);
+					pClipKey = string.Format("HITPANEL_00_{0}", nPIdx);
 
 					Graphic2DSprite.SetSpriteColor(1.0f, 1.0f, 1.0f, 1.0f);
 
@@ -515,17 +515,17 @@ namespace MagicArrows.Classes.Game
 					SetPausedPanelColor(ref m_MAD.Panels[ nPIdx ]);
 
 
-					YTTextureManager.SetImageClip(pertexts, nTexID, nU * 2.0f, nV * 2.0f, fPFPanelSize, fPFPanelSize,
+					YTTextureManager.SetImageClip(pClipKey, nTexID, fU * 2.0f, fV * 2.0f, fPFPanelSize, fPFPanelSize,
 					                              fPFPanelSize * 2.0f, fPFPanelSize * 2.0f, 0);
-					YTTextureManager.DrawClippedTexWithID(pertexts, nTexID, fDrawPosX + 98.0f/2,
+					YTTextureManager.DrawClippedTexWithID(pClipKey, nTexID, fDrawPosX + 98.0f/2,
 					                                      fDrawPosY + 98.0f/2, fPFPanelScale);
 
-					GetPanelArrowTexIDUV(ref m_MAD.Panels[nPIdx], ref nTexID, ref nU, ref nV);
-					pertexts = string.Format("HITPANEL_01_{0}", nPIdx);
+					GetPanelArrowTexIDUV(ref m_MAD.Panels[nPIdx], ref nTexID, ref fU, ref fV);
+					pClipKey = string.Format("HITPANEL_01_{0}", nPIdx);
 
 					Graphic2DSprite.SetSpriteColor(1.0f, 1.0f, 1.0f, 1.0f);
 
-					YTTextureManager.SetImageClip(pertexts, nTexID, nU * 2.0f, nV * 2.0f, fPFPanelSize, fPFPanelSize,
+					YTTextureManager.SetImageClip(pClipKey, nTexID, fU * 2.0f, fV * 2.0f, fPFPanelSize, fPFPanelSize,
 													fPFPanelSize * 2.0f, fPFPanelSize * 2.0f, 0);
 
 					if(m_MAD.Panels[nPIdx].bChangingPlain == true)
@@ -540,7 +540,7 @@ namespace MagicArrows.Classes.Game
 						fDrawPosX += 98.0f * (1.0f - fChangingPlainAnmScaleVal) * 0.5f;
 						fDrawPosY += 98.0f * (1.0f - fChangingPlainAnmScaleVal) * 0.5f;
 					}
-					YTTextureManager.DrawClippedTexWithID(pertexts, nTexID, fDrawPosX + 98.0f/2,
+					YTTextureManager.DrawClippedTexWithID(pClipKey, nTexID, fDrawPosX + 98.0f/2,
 					                                       fDrawPosY + 98.0f/2, fPFPanelScale * fAnmScale);
 				}
 			}
@@ -565,13 +565,13 @@ namespace MagicArrows.Classes.Game
 
 					//drawing effect
 					Classes.GarsaDex.GraphicsID.TextureID nTexID = Classes.GarsaDex.GraphicsID.TextureID.TEX_ID_None;
-					float nU = 0.0f;
-					float nV = 0.0f;
-					GetPanelBaseTexIDUV(ref m_MAD.Panels[nPIdx],  ref nTexID, ref nU,  ref nV);
+					float fU = 0.0f;
+					float fV = 0.0f;
+					GetPanelBaseTexIDUV(ref m_MAD.Panels[nPIdx],  ref nTexID, ref fU,  ref fV);
 
-					pertexts = string.Format("VANISHEFFECT_{0}_{1}",nPIdx, i);
+					pClipKey = string.Format("VANISHEFFECT_{0}_{1}",nPIdx, i);
 
-					YTTextureManager.SetImageClip(pertexts, nTexID, nU * 2.0f, nV * 2.0f, fPFPanelSize, fPFPanelSize,
+					YTTextureManager.SetImageClip(pClipKey, nTexID, fU * 2.0f, fV * 2.0f, fPFPanelSize, fPFPanelSize,
 					                               fPFPanelSize * 2.0f, fPFPanelSize * 2.0f, 0);
 					
 					float fDrawPosX = m_MAD.Panels[nPIdx].VanishingToChangeEffWorldPos[ i ].x;
@@ -579,7 +579,7 @@ namespace MagicArrows.Classes.Game
 					
 					fDrawPosY += (int)fPFY;
 					
-					YTTextureManager.DrawClippedTexWithID(pertexts, nTexID, fDrawPosX + 98.0f/2,
+					YTTextureManager.DrawClippedTexWithID(pClipKey, nTexID, fDrawPosX + 98.0f/2,
 					                                       fDrawPosY + 98.0f/2, fPFPanelScale);
 				}
 
@@ -593,14 +593,14 @@ namespace MagicArrows.Classes.Game
 				m_MAD.Panels[nPIdx].Color = PanelColor.PC_Link;
 
 				Classes.GarsaDex.GraphicsID.TextureID nTexID2 = Classes.GarsaDex.GraphicsID.TextureID.TEX_ID_None;
-				float nU2 = 0.0f;
-				float nV2 = 0.0f;
-				GetPanelArrowTexIDUV(ref m_MAD.Panels[nPIdx], ref nTexID2, ref nU2, ref nV2);
+				float fU2 = 0.0f;
+				float fV2 = 0.0f;
+				GetPanelArrowTexIDUV(ref m_MAD.Panels[nPIdx], ref nTexID2, ref fU2, ref fV2);
 
 				// The clip name includes the texture ID, so arrows from different textures keep
 				// separate clip entries.
-				pertexts = string.Format("VANISHEFFECT2_{0}_{1}",nPIdx, nTexID2);
-				YTTextureManager.SetImageClip(pertexts, nTexID2, nU2 * 2.0f, nV2 * 2.0f,
+				pClipKey = string.Format("VANISHEFFECT2_{0}_{1}",nPIdx, nTexID2);
+				YTTextureManager.SetImageClip(pClipKey, nTexID2, fU2 * 2.0f, fV2 * 2.0f,
 				                               fPFPanelSize, fPFPanelSize, fPFPanelSize * 2.0f, fPFPanelSize * 2.0f, 0);
 
 				float fArrowDrawPosX = m_MAD.Panels[nPIdx].WorldPos.x;
@@ -610,7 +610,7 @@ namespace MagicArrows.Classes.Game
 				
 				// The link arrow fades with the change fade alpha over the trail.
 				Graphic2DSprite.SetSpriteColor(1.0f, 1.0f, 1.0f, m_MAD.Panels[nPIdx].fVanishingToChangeFadeAlpha );
-				YTTextureManager.DrawClippedTexWithID(pertexts, nTexID2, fArrowDrawPosX + 98.0f/2,
+				YTTextureManager.DrawClippedTexWithID(pClipKey, nTexID2, fArrowDrawPosX + 98.0f/2,
 				                                       fArrowDrawPosY + 98.0f/2, fPFPanelScale);
 				m_MAD.Panels[nPIdx].Kind = tmpKind;
 				m_MAD.Panels[nPIdx].Dir = tmpDir;
@@ -625,39 +625,39 @@ namespace MagicArrows.Classes.Game
 			{
 				for(int nLine = 0; nLine < 3; ++nLine)
 				{
-					for(int iAlpha = 1; iAlpha >= 0; iAlpha--)
+					for(int nSide = 1; nSide >= 0; nSide--)
 					{
-						if(m_MAD.FlippingPanels[ nLine, iAlpha ].nPanelID == -1)continue;
+						if(m_MAD.FlippingPanels[ nLine, nSide ].nPanelID == -1)continue;
 
 						// A flipping panel that is also sliding is left to the sliding pass.
-						if(m_MAD.Panels[m_MAD.FlippingPanels[ nLine, iAlpha ].nPanelID].bSliding == true)continue;
+						if(m_MAD.Panels[m_MAD.FlippingPanels[ nLine, nSide ].nPanelID].bSliding == true)continue;
 
 						float fRGB = 0.6f;
 						float fAlpha = 1.0f;
 
 						Classes.GarsaDex.GraphicsID.TextureID nTexID = Classes.GarsaDex.GraphicsID.TextureID.TEX_ID_None;
-						float nU = 0.0f;
-						float nV = 0.0f;
-						GetPanelBaseTexIDUV(ref m_MAD.Panels[m_MAD.FlippingPanels[ nLine, iAlpha ].nPanelID],  ref nTexID, ref nU,  ref nV);
+						float fU = 0.0f;
+						float fV = 0.0f;
+						GetPanelBaseTexIDUV(ref m_MAD.Panels[m_MAD.FlippingPanels[ nLine, nSide ].nPanelID],  ref nTexID, ref fU,  ref fV);
 
-						pertexts = string.Format("CHANGEEFFECT_{0}_{1}", nLine, iAlpha);
+						pClipKey = string.Format("CHANGEEFFECT_{0}_{1}", nLine, nSide);
 
 						Graphic2DSprite.SetSpriteColor(1.0f, 1.0f, 1.0f, 1.0f);
 
-						YTTextureManager.SetImageClip(pertexts, nTexID, nU * 2.0f, nV * 2.0f, fPFPanelSize, fPFPanelSize,
+						YTTextureManager.SetImageClip(pClipKey, nTexID, fU * 2.0f, fV * 2.0f, fPFPanelSize, fPFPanelSize,
 						                              fPFPanelSize * 2.0f, fPFPanelSize * 2.0f, 0);
 
-						float fDrawPosX = m_MAD.FlippingPanels[ nLine, iAlpha ].NowPos.x;
-						float fDrawPosY = m_MAD.FlippingPanels[ nLine, iAlpha ].NowPos.y;
+						float fDrawPosX = m_MAD.FlippingPanels[ nLine, nSide ].NowPos.x;
+						float fDrawPosY = m_MAD.FlippingPanels[ nLine, nSide ].NowPos.y;
 
 						fDrawPosY += fPFY;
 
 
 						Graphic2DSprite.SetSpriteColor(fRGB, fRGB, fRGB, fAlpha);
 
-						SetPausedPanelColor(ref m_MAD.Panels[ m_MAD.FlippingPanels[ nLine, iAlpha ].nPanelID]);
+						SetPausedPanelColor(ref m_MAD.Panels[ m_MAD.FlippingPanels[ nLine, nSide ].nPanelID]);
 
-						YTTextureManager.DrawClippedTexWithID(pertexts, nTexID, fDrawPosX + 98.0f/2,
+						YTTextureManager.DrawClippedTexWithID(pClipKey, nTexID, fDrawPosX + 98.0f/2,
 						                                      fDrawPosY + 98.0f/2, fPFPanelScale);
 
 
@@ -667,46 +667,46 @@ namespace MagicArrows.Classes.Game
 						float fLoopedDrawPosX = fDrawPosX;
 						float fLoopedDrawPosY = fDrawPosY;
 
-						if(m_MAD.FlippingPanels[ nLine, iAlpha ].NowPos.x < 5.0f)
+						if(m_MAD.FlippingPanels[ nLine, nSide ].NowPos.x < 5.0f)
 						{
 							fLoopedDrawPosX += 5*98;
 							bLooped = true;
 						}
-						if(m_MAD.FlippingPanels[ nLine, iAlpha ].NowPos.x > 397.0f)
+						if(m_MAD.FlippingPanels[ nLine, nSide ].NowPos.x > 397.0f)
 						{
 							fLoopedDrawPosX -= 5*98;
 							bLooped = true;
 						}
-						if(m_MAD.FlippingPanels[ nLine, iAlpha ].NowPos.y < GameDefine.PFRAME_POS_Y_VER+98)
+						if(m_MAD.FlippingPanels[ nLine, nSide ].NowPos.y < GameDefine.PFRAME_POS_Y_VER+98)
 						{
 							fLoopedDrawPosY += 6*98;
 							bLooped = true;
 						}
-						if(m_MAD.FlippingPanels[ nLine, iAlpha ].NowPos.y > GameDefine.PFRAME_POS_Y_VER+6*98)
+						if(m_MAD.FlippingPanels[ nLine, nSide ].NowPos.y > GameDefine.PFRAME_POS_Y_VER+6*98)
 						{
 							fLoopedDrawPosY -= 6*98;
 							bLooped = true;
 						}
 						if(bLooped == true)
 						{
-							pertexts = string.Format("CHANGEEFFECT_{0}_{1}_looped", nLine, iAlpha);
+							pClipKey = string.Format("CHANGEEFFECT_{0}_{1}_looped", nLine, nSide);
 
-							YTTextureManager.SetImageClip(pertexts, nTexID, nU * 2.0f, nV * 2.0f, fPFPanelSize, fPFPanelSize,
+							YTTextureManager.SetImageClip(pClipKey, nTexID, fU * 2.0f, fV * 2.0f, fPFPanelSize, fPFPanelSize,
 							                              fPFPanelSize * 2.0f, fPFPanelSize * 2.0f, 0);
-							YTTextureManager.DrawClippedTexWithID(pertexts, nTexID, fLoopedDrawPosX + 98.0f/2,
+							YTTextureManager.DrawClippedTexWithID(pClipKey, nTexID, fLoopedDrawPosX + 98.0f/2,
 							                                      fLoopedDrawPosY + 98.0f/2, fPFPanelScale);
 						}
 
-						GetPanelArrowTexIDUV(ref m_MAD.Panels[m_MAD.FlippingPanels[ nLine, iAlpha ].nPanelID], ref nTexID, ref nU, ref nV);
+						GetPanelArrowTexIDUV(ref m_MAD.Panels[m_MAD.FlippingPanels[ nLine, nSide ].nPanelID], ref nTexID, ref fU, ref fV);
 
-						pertexts = string.Format("CHANGEEFFECT2_{0}_{1}", nLine, iAlpha);
-						YTTextureManager.SetImageClip(pertexts, nTexID, nU * 2.0f, nV * 2.0f, fPFPanelSize, fPFPanelSize,
+						pClipKey = string.Format("CHANGEEFFECT2_{0}_{1}", nLine, nSide);
+						YTTextureManager.SetImageClip(pClipKey, nTexID, fU * 2.0f, fV * 2.0f, fPFPanelSize, fPFPanelSize,
 														fPFPanelSize * 2.0f, fPFPanelSize * 2.0f, 0);
 
 						fAnmScale = 1.0f;
-						if(m_MAD.Panels[m_MAD.FlippingPanels[ nLine, iAlpha ].nPanelID].bChangingPlain == true)
+						if(m_MAD.Panels[m_MAD.FlippingPanels[ nLine, nSide ].nPanelID].bChangingPlain == true)
 						{
-							float fParam = 0.5f + (float)(System.Math.Sin(m_MAD.Panels[ m_MAD.FlippingPanels[ nLine, iAlpha ].nPanelID ].fChangingPlainAnmParam) * 0.5f);
+							float fParam = 0.5f + (float)(System.Math.Sin(m_MAD.Panels[ m_MAD.FlippingPanels[ nLine, nSide ].nPanelID ].fChangingPlainAnmParam) * 0.5f);
 							fRGB *= 0.3f + fParam * 0.7f;
 
 							Graphic2DSprite.SetSpriteColor(fRGB, fRGB, fRGB, fAlpha);
@@ -720,15 +720,15 @@ namespace MagicArrows.Classes.Game
 							fDrawPosY -= 98.0f * (1.0f - fChangingPlainAnmScaleVal) * 0.5f;
 						}
 
-						YTTextureManager.DrawClippedTexWithID(pertexts, nTexID, fDrawPosX + 98.0f/2,
+						YTTextureManager.DrawClippedTexWithID(pClipKey, nTexID, fDrawPosX + 98.0f/2,
 						                                       fDrawPosY + 98.0f/2, fPFPanelScale * fAnmScale);
 
 						if(bLooped == true)
 						{
-							pertexts = string.Format("CHANGEEFFECT2_{0}_{1}_looped", nLine, iAlpha);
-							YTTextureManager.SetImageClip(pertexts, nTexID, nU * 2.0f, nV * 2.0f, fPFPanelSize, fPFPanelSize,
+							pClipKey = string.Format("CHANGEEFFECT2_{0}_{1}_looped", nLine, nSide);
+							YTTextureManager.SetImageClip(pClipKey, nTexID, fU * 2.0f, fV * 2.0f, fPFPanelSize, fPFPanelSize,
 							                              fPFPanelSize * 2.0f, fPFPanelSize * 2.0f, 0);
-							YTTextureManager.DrawClippedTexWithID(pertexts, nTexID, fLoopedDrawPosX + 98.0f/2,
+							YTTextureManager.DrawClippedTexWithID(pClipKey, nTexID, fLoopedDrawPosX + 98.0f/2,
 							                                      fLoopedDrawPosY + 98.0f/2, fPFPanelScale * fAnmScale);
 						}
 					}
@@ -744,15 +744,15 @@ namespace MagicArrows.Classes.Game
 				float fSlideScale = 1.3f;
 
 				Classes.GarsaDex.GraphicsID.TextureID nTexID = Classes.GarsaDex.GraphicsID.TextureID.TEX_ID_None;
-				float nU = 0.0f;
-				float nV = 0.0f;
-				GetPanelBaseTexIDUV(ref m_MAD.Panels[m_MAD.nSlidingPanelID],  ref nTexID, ref nU,  ref nV);
+				float fU = 0.0f;
+				float fV = 0.0f;
+				GetPanelBaseTexIDUV(ref m_MAD.Panels[m_MAD.nSlidingPanelID],  ref nTexID, ref fU,  ref fV);
 
-				pertexts = string.Format("SLIDINGPANEL_00");
+				pClipKey = string.Format("SLIDINGPANEL_00");
 
 				Graphic2DSprite.SetSpriteColor(1.0f, 1.0f, 1.0f, 1.0f);
 
-				YTTextureManager.SetImageClip(pertexts, nTexID, nU * 2.0f, nV * 2.0f, fPFPanelSize, fPFPanelSize,
+				YTTextureManager.SetImageClip(pClipKey, nTexID, fU * 2.0f, fV * 2.0f, fPFPanelSize, fPFPanelSize,
 				                               fPFPanelSize * 2.0f, fPFPanelSize * 2.0f, 0);
 
 				float fOfsPos;
@@ -775,16 +775,16 @@ namespace MagicArrows.Classes.Game
 
 				SetPausedPanelColor(ref m_MAD.Panels[ m_MAD.nSlidingPanelID]);
 
-				YTTextureManager.DrawClippedTexWithID(pertexts, nTexID, fDrawPosX + 98.0f/2,
+				YTTextureManager.DrawClippedTexWithID(pClipKey, nTexID, fDrawPosX + 98.0f/2,
 				                                       fDrawPosY + 98.0f/2, fPFPanelScale * fSlideScale);
 
-				GetPanelArrowTexIDUV(ref m_MAD.Panels[m_MAD.nSlidingPanelID], ref nTexID, ref nU, ref nV);
+				GetPanelArrowTexIDUV(ref m_MAD.Panels[m_MAD.nSlidingPanelID], ref nTexID, ref fU, ref fV);
 
-				pertexts = string.Format("SLIDINGPANEL_01");
+				pClipKey = string.Format("SLIDINGPANEL_01");
 
 				Graphic2DSprite.SetSpriteColor(1.0f, 1.0f, 1.0f, 1.0f);
 				
-				YTTextureManager.SetImageClip(pertexts, nTexID, nU * 2.0f, nV * 2.0f, fPFPanelSize, fPFPanelSize,
+				YTTextureManager.SetImageClip(pClipKey, nTexID, fU * 2.0f, fV * 2.0f, fPFPanelSize, fPFPanelSize,
 				                               fPFPanelSize * 2.0f, fPFPanelSize * 2.0f, 0);
 				fAnmScale = 1.0f;
 				if(m_MAD.Panels[m_MAD.nSlidingPanelID].bChangingPlain == true)
@@ -813,7 +813,7 @@ namespace MagicArrows.Classes.Game
 					}
 				}
 
-				YTTextureManager.DrawClippedTexWithID(pertexts, nTexID, fDrawPosX + 98.0f/2,
+				YTTextureManager.DrawClippedTexWithID(pClipKey, nTexID, fDrawPosX + 98.0f/2,
 				                                       fDrawPosY + 98.0f/2, fPFPanelScale * fSlideScale * fAnmScale);
 			}
 
