@@ -75,7 +75,7 @@ namespace MagicArrows
 			YTAppMain.boot();
 
 			// FPS制限初期化
-			SetUpperLimitFps (30);
+			SetUpperLimitFps (GameDefine.FPS);
 
 			// StopWatch開始
 			stopwatch.Start();

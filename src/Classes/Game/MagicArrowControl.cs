@@ -38,8 +38,8 @@ namespace MagicArrows.Classes.Game
 					bool bOutGridOut = false;
 					// A touch is on the grid only for columns 0..4 and rows 1..7. Row 0 and
 					// anything outside count as off the grid.
-					if( (m_TouchingGrid.x <= ( -1 )) || (m_TouchingGrid.x >= ( 5 )) || (m_TouchingGrid.y <= ( 0 ))
-						|| (m_TouchingGrid.y >= ( 8 )) )
+					if( (m_TouchingGrid.x <= ( -1 )) || (m_TouchingGrid.x >= ( GameDefine.PFRAME_SIZE_X )) || (m_TouchingGrid.y <= ( 0 ))
+						|| (m_TouchingGrid.y >= ( GameDefine.PFRAME_SIZE_Y )) )
 						bOutGridOut = true;
 
 					int nPanelID = -1;
@@ -145,7 +145,7 @@ namespace MagicArrows.Classes.Game
 							bool bIsPuzzleMode = m_MAD.bPuzzleMode;
 							bool bIsTouchPanelLinkPanel = ( m_MAD.Panels[m_MAD.nSlidingPanelID].Kind == PanelKind.PK_Link );
 
-							if( ( s_SlidingNowPFIdx.x <= ( -1 )) || (s_SlidingNowPFIdx.x >= ( 5 )) 
+							if( ( s_SlidingNowPFIdx.x <= ( -1 )) || (s_SlidingNowPFIdx.x >= ( GameDefine.PFRAME_SIZE_X )) 
 								|| (s_SlidingNowPFIdx.y <= ( 0 )) || (s_SlidingNowPFIdx.y >= ( 7 )) )
 								bGridOut = true;
 							if( (s_SlidingNowPFIdx.x == ( m_MAD.Panels[m_MAD.nSlidingPanelID].PanelFrameIdx.x ))
@@ -366,7 +366,7 @@ namespace MagicArrows.Classes.Game
 							// Finds the smallest linking ID not used by an active linking panel.
 							// Setting k = -1 restarts the scan from panel 0 after each increment.
 							// Example: if IDs 0 and 1 are in use, the new chain gets 2.
-							for( int k = 0; k < 40; ++k )
+							for( int k = 0; k < GameDefine.PANEL_MAX; ++k )
 							{
 								if( !m_MAD.Panels[k].bActive )
 									continue;
@@ -398,7 +398,7 @@ namespace MagicArrows.Classes.Game
 								int[] LinkCntParam = { m_MAD.Panels[nTappedPanelID].nLinkingCnt, m_MAD.nPanelLinkingWaitTime, 0 };
 								iXY TmpWPos = m_MAD.Panels[nTappedPanelID].WorldPos;
 								if( m_MAD.bTutorialMode == true )
-									TmpWPos.y += -52;
+									TmpWPos.y += (int)GameDefine.TUTORIAL_SCREEN_ADJ_Y;
 								MEF.StartEffect( EffectKind.EK_LinkCounter, TmpWPos, LinkCntParam );
 							}
 
@@ -419,7 +419,7 @@ namespace MagicArrows.Classes.Game
 								int[] ComboCntParam = { (int)(m_MAD.uComboCnt) };
 								iXY TmpWPos = new iXY( );
 								if( m_MAD.bTutorialMode == true )
-									TmpWPos.y += -52;
+									TmpWPos.y += (int)GameDefine.TUTORIAL_SCREEN_ADJ_Y;
 								MEF.StartEffect( EffectKind.EK_ComboCounter, TmpWPos, ComboCntParam );
 
 								AdjustParamByCombo( );
@@ -447,7 +447,7 @@ namespace MagicArrows.Classes.Game
 
 			EffectManager MEF = EffectManager.GetSharedInstance( );
 
-			for( int i = 0; i < 40; ++i )
+			for( int i = 0; i < GameDefine.PANEL_MAX; ++i )
 			{
 				if( !m_MAD.Panels[i].bActive )
 					continue;
@@ -487,7 +487,7 @@ namespace MagicArrows.Classes.Game
 						// along one axis only.
 						if( (m_MAD.bPuzzleMode) || (m_MAD.bTutorialMode) )
 						{
-							if( (ChkPanelFrameIdx.x <= ( -1 )) || (ChkPanelFrameIdx.x >= ( 5 )) )
+							if( (ChkPanelFrameIdx.x <= ( -1 )) || (ChkPanelFrameIdx.x >= ( GameDefine.PFRAME_SIZE_X )) )
 								bBreak = true;
 							if( (ChkPanelFrameIdx.y <= ( 0 )) || (ChkPanelFrameIdx.y >= ( 7 )) )
 								bBreak = true;
@@ -496,7 +496,7 @@ namespace MagicArrows.Classes.Game
 						{
 							if( !(ChkPanelFrameIdx.x > ( -1 )) )
 								ChkPanelFrameIdx.x = 4;
-							else if( !(ChkPanelFrameIdx.x < ( 5 )) )
+							else if( !(ChkPanelFrameIdx.x < ( GameDefine.PFRAME_SIZE_X )) )
 								ChkPanelFrameIdx.x = 0;
 							else if( !(ChkPanelFrameIdx.y > ( 0 )) )
 								ChkPanelFrameIdx.y = 6;
@@ -599,13 +599,13 @@ namespace MagicArrows.Classes.Game
 							ShiftPanelIdx( this.GetOppositePanelDir( m_MAD.Panels[i].Dir ), ref TmpIXY );
 							if( this.IsScreenVertical( ) )
 							{
-								TmpIXY.x = TmpIXY.x * 98;
-								TmpIXY.y = TmpIXY.y * 98;
+								TmpIXY.x = TmpIXY.x * GameDefine.PANEL_SIZE_VER;
+								TmpIXY.y = TmpIXY.y * GameDefine.PANEL_SIZE_VER;
 							}
 							else
 							{
-								TmpIXY.x = TmpIXY.x * 60;
-								TmpIXY.y = TmpIXY.y * 60;
+								TmpIXY.x = TmpIXY.x * GameDefine.PANEL_SIZE_HEL;
+								TmpIXY.y = TmpIXY.y * GameDefine.PANEL_SIZE_HEL;
 							}
 
 							m_MAD.Panels[ChkPanelID].LinkMoveEffPos.x = m_MAD.Panels[ChkPanelID].WorldPos.x + TmpIXY.x;
@@ -624,7 +624,7 @@ namespace MagicArrows.Classes.Game
 									int[] overlinkParam = { (int)(m_MAD.Panels[ChkPanelID].Dir) };
 									iXY TmpWPos = m_MAD.Panels[ChkPanelID].WorldPos;
 									if( m_MAD.bTutorialMode == true )
-										TmpWPos.y += -52;
+										TmpWPos.y += (int)GameDefine.TUTORIAL_SCREEN_ADJ_Y;
 									MEF.StartEffect( EffectKind.EK_OverLink, TmpWPos, overlinkParam );
 
 									SoundManager.PlaySoundEffet( "over_link" );
@@ -653,7 +653,7 @@ namespace MagicArrows.Classes.Game
 								int[] LinkCntParam = { CurLinkCnt, m_MAD.nPanelLinkingWaitTime, 0 };
 								iXY TmpWPos = m_MAD.Panels[ChkPanelID].WorldPos;
 								if( m_MAD.bTutorialMode == true )
-									TmpWPos.y += -52;
+									TmpWPos.y += (int)GameDefine.TUTORIAL_SCREEN_ADJ_Y;
 								MEF.StartEffect( EffectKind.EK_LinkCounter, TmpWPos, LinkCntParam );
 							}
 
@@ -686,7 +686,7 @@ namespace MagicArrows.Classes.Game
 						if( bBreak )
 						{
 							int nLinkingID = m_MAD.Panels[i].nLinkingID;
-							for( int k = 0; k < 40; ++k )
+							for( int k = 0; k < GameDefine.PANEL_MAX; ++k )
 							{
 								if( !m_MAD.Panels[k].bActive )
 									continue;
@@ -697,7 +697,7 @@ namespace MagicArrows.Classes.Game
 									m_MAD.Panels[k].nVanishingFlashAnmTimer = 18;
 									m_MAD.Panels[k].fVanishingFadeAlpha = 1.0f;
 									m_MAD.Panels[k].fVanishingScaleAnime = 1.0f;
-									m_MAD.Panels[k].nVanishingAnmTimer = 2;
+									m_MAD.Panels[k].nVanishingAnmTimer = GameDefine.PANEL_VANISHING_ANM_TIME;
 									m_MAD.Panels[k].nVanishingAnmCnt = 0;
 									m_MAD.Panels[k].bLinking = false;
 									m_MAD.Panels[k].bLinkMoveEffBumping = true;
@@ -709,7 +709,7 @@ namespace MagicArrows.Classes.Game
 
 							//リンクしているものが存在するかどうかを再検索
 							bool bHit = false;
-							for( int k = 0; k < 40; ++k )
+							for( int k = 0; k < GameDefine.PANEL_MAX; ++k )
 							{
 								if( !m_MAD.Panels[k].bActive )
 									continue;
@@ -776,7 +776,7 @@ namespace MagicArrows.Classes.Game
 			// bPanelsFlipping therefore clears one frame after the last flip ends.
 			int nFlippingCnt = 0;
 
-			for( int i = 0; i < 3; ++i )
+			for( int i = 0; i < GameDefine.PANEL_FLIPPING_MAX; ++i )
 			{
 				for( int k = 0; k < 2; ++k )
 				{
@@ -820,7 +820,7 @@ namespace MagicArrows.Classes.Game
 
 		public void ReservedFlipPanels( )
 		{
-			for( int i = 0; i < 40; ++i )
+			for( int i = 0; i < GameDefine.PANEL_MAX; ++i )
 			{
 				if( !m_MAD.Panels[i].bActive )
 					continue;
@@ -840,19 +840,19 @@ namespace MagicArrows.Classes.Game
 			if( m_MAD.bPuzzleEditMode )
 				return;
 
-			int nMatchNum = 3;
+			int nMatchNum = GameDefine.PANELS_MATCHING_NUM;
 			int[] nPanelIDs = new int[nMatchNum];
 
 			// Horizontal matches are checked only in rows 1..6. Start columns 0..2 give every run
 			// of three in a five-column row.
-			for( int i = 0; i < 8; ++i )
+			for( int i = 0; i < GameDefine.PFRAME_SIZE_Y; ++i )
 			{
 				if( i == 0 )
 					continue;
 				if( i == 7 )
 					continue;
 
-				for( int k = 0; k < ( 5 - ( nMatchNum - 1 ) ); ++k )
+				for( int k = 0; k < ( GameDefine.PFRAME_SIZE_X - ( nMatchNum - 1 ) ); ++k )
 				{
 					for( int m = 0; m < nMatchNum; ++m )
 					{
@@ -865,7 +865,7 @@ namespace MagicArrows.Classes.Game
 					if( bFlag )
 					{
 						// We have found same arrow panel.
-						for( int z = 0; z < 3; ++z )
+						for( int z = 0; z < nMatchNum; ++z )
 						{
 							int nTargetPanelID = nPanelIDs[z];
 							// A panel can be marked both horizontally and vertically matched when
@@ -879,10 +879,10 @@ namespace MagicArrows.Classes.Game
 			}
 
 
-			for( int k = 0; k < 5; ++k )
+			for( int k = 0; k < GameDefine.PFRAME_SIZE_X; ++k )
 			{
 				// Vertical runs of three start at rows 1..5.
-				for( int i = 0; i < 8 - ( nMatchNum - 1 ); ++i )
+				for( int i = 0; i < GameDefine.PFRAME_SIZE_Y - ( nMatchNum - 1 ); ++i )
 				{
 					if( i == 0 )
 						continue;
@@ -898,7 +898,7 @@ namespace MagicArrows.Classes.Game
 					if( bFlag )
 					{
 						// We have found same arrow panel.
-						for( int z = 0; z < 3; ++z )
+						for( int z = 0; z < nMatchNum; ++z )
 						{
 							int nTargetPanelID = nPanelIDs[z];
 							m_MAD.Panels[nTargetPanelID].bVerticallyMatched = true;

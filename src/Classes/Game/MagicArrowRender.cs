@@ -51,7 +51,7 @@ namespace MagicArrows.Classes.Game
 			float fPFY = 0.0f;
 			// Tutorial mode lifts every board element by 52 px. Every draw below adds fPFY to its
 			// Y position.
-			if(m_MAD.bTutorialMode){fPFY = -52.0f;}
+			if(m_MAD.bTutorialMode){fPFY = GameDefine.TUTORIAL_SCREEN_ADJ_Y;}
 
 			float fAnmScale;
 			if(m_MAD.bEndlessMode)
@@ -89,13 +89,13 @@ namespace MagicArrows.Classes.Game
 
 			// Panel cells are 60 units in the texture and drawn at 98 px, so the scale is 98/60.
 			// For example, 60 * 98/60 = 98.
-			float fPFPanelSize = 1 * 60.0f;
-			float fPFPanelScale = 98.0f/60.0f;
+			float fPFPanelSize = GameDefine.PANEL_SIZE;
+			float fPFPanelScale = GameDefine.PANEL_SIZE_VER/(float)GameDefine.PANEL_SIZE;
 
 
 			// The board has 40 panel slots. Bumping, flipping and sliding panels are skipped here
 			// because later passes draw them on top.
-			for(int nPIdx = 0; nPIdx < 40; nPIdx++)
+			for(int nPIdx = 0; nPIdx < GameDefine.PANEL_MAX; nPIdx++)
 			{
 				if(m_MAD.Panels[nPIdx].bActive == false)continue;
 
@@ -193,8 +193,8 @@ namespace MagicArrows.Classes.Game
 
 					// Shrinking keeps the panel centred. For example, scale 0.5 moves it by 98 *
 					// 0.5 * 0.5 = 24.5 px, right on X and up on Y.
-					fDrawPosX += 98.0f * (1.0f - fAnmScale) * 0.5f;
-					fDrawPosY -= 98.0f * (1.0f - fAnmScale) * 0.5f;
+					fDrawPosX += GameDefine.PANEL_SIZE_VER * (1.0f - fAnmScale) * 0.5f;
+					fDrawPosY -= GameDefine.PANEL_SIZE_VER * (1.0f - fAnmScale) * 0.5f;
 				}
 
 				if(m_MAD.Panels[nPIdx].bVanishing == true)
@@ -219,9 +219,9 @@ namespace MagicArrows.Classes.Game
 				{
 					// UVs are doubled, so a 60-unit cell spans 120 texels.
 					YTTextureManager.SetImageClip(pClipKey, nTexID, fU * 2.0f, fV * 2.0f, fPFPanelSize, fPFPanelSize,
-					                              60.0f * 2.0f, 60.0f * 2.0f, 0);
-					YTTextureManager.DrawClippedTexWithID(pClipKey, nTexID, fDrawPosX + 98.0f/2,
-					                                         fDrawPosY + 98.0f/2, fPFPanelScale * fAnmScale);
+					                              GameDefine.PANEL_SIZE * 2.0f, GameDefine.PANEL_SIZE * 2.0f, 0);
+					YTTextureManager.DrawClippedTexWithID(pClipKey, nTexID, fDrawPosX + GameDefine.PANEL_SIZE_VER/2,
+					                                         fDrawPosY + GameDefine.PANEL_SIZE_VER/2, fPFPanelScale * fAnmScale);
 				}
 
 
@@ -244,8 +244,8 @@ namespace MagicArrows.Classes.Game
 
 					fAnmScale *= fChangingPlainAnmScaleVal;
 
-					fDrawPosX += 98.0f * (1.0f - fChangingPlainAnmScaleVal) * 0.5f;
-					fDrawPosY -= 98.0f * (1.0f - fChangingPlainAnmScaleVal) * 0.5f;
+					fDrawPosX += GameDefine.PANEL_SIZE_VER * (1.0f - fChangingPlainAnmScaleVal) * 0.5f;
+					fDrawPosY -= GameDefine.PANEL_SIZE_VER * (1.0f - fChangingPlainAnmScaleVal) * 0.5f;
 				}
 
 				// A plain panel that still has a last direction fades and shrinks its arrow, using
@@ -260,8 +260,8 @@ namespace MagicArrows.Classes.Game
 							fAnmScale *= m_MAD.Panels[nPIdx].fChangingPlainAnmScaleVal;
 							
 
-							fDrawPosX += 98.0f * (1.0f - m_MAD.Panels[nPIdx].fChangingPlainAnmScaleVal) * 0.5f;
-							fDrawPosY -= 98.0f * (1.0f - m_MAD.Panels[nPIdx].fChangingPlainAnmScaleVal) * 0.5f;
+							fDrawPosX += GameDefine.PANEL_SIZE_VER * (1.0f - m_MAD.Panels[nPIdx].fChangingPlainAnmScaleVal) * 0.5f;
+							fDrawPosY -= GameDefine.PANEL_SIZE_VER * (1.0f - m_MAD.Panels[nPIdx].fChangingPlainAnmScaleVal) * 0.5f;
 
 
 							float fAnmParam = m_MAD.Panels[nPIdx].fChangingPlainAnmScaleVal;
@@ -276,13 +276,13 @@ namespace MagicArrows.Classes.Game
 
 				YTTextureManager.SetImageClip(pClipKey, nTexID, fU * 2.0f, fV * 2.0f,
 				                              fPFPanelSize, fPFPanelSize, fPFPanelSize * 2.0f, fPFPanelSize * 2.0f, 0);
-				YTTextureManager.DrawClippedTexWithID(pClipKey, nTexID, fDrawPosX + 98.0f/2,
-				                                      fDrawPosY + 98.0f/2, fPFPanelScale * fAnmScale);
+				YTTextureManager.DrawClippedTexWithID(pClipKey, nTexID, fDrawPosX + GameDefine.PANEL_SIZE_VER/2,
+				                                      fDrawPosY + GameDefine.PANEL_SIZE_VER/2, fPFPanelScale * fAnmScale);
 			}
 
 
 			// Link-move arrows are a separate pass so they sit above all panel bases and arrows.
-			for(int nPIdx = 0; nPIdx < 40; nPIdx++)
+			for(int nPIdx = 0; nPIdx < GameDefine.PANEL_MAX; nPIdx++)
 			{
 				if(m_MAD.Panels[nPIdx].bActive == false)continue;
 
@@ -331,7 +331,7 @@ namespace MagicArrows.Classes.Game
 
 					pClipKey = string.Format("LINKMOVEEFFECT_{0}", nPIdx);
 					YTTextureManager.SetImageClip(pClipKey, Classes.GarsaDex.GraphicsID.TextureID.TEX_ID_GAME_PANELS_03, 
-					                              194.0f * 2.0f, fArrowVPos * 2.0f, 98.0f, 98.0f, 60.0f * 2.0f, 60.0f * 2.0f);
+					                              194.0f * 2.0f, fArrowVPos * 2.0f, GameDefine.PANEL_SIZE_VER, GameDefine.PANEL_SIZE_VER, GameDefine.PANEL_SIZE * 2.0f, GameDefine.PANEL_SIZE * 2.0f);
 					YTTextureManager.DrawClippedTexWithID(pClipKey, Classes.GarsaDex.GraphicsID.TextureID.TEX_ID_GAME_PANELS_03,
 					                                      fDrawPosX, fDrawPosY);
                     System.Console.Write("draw_pos_x {0} draw_pos_y {1}\n",fDrawPosX,fDrawPosY);
@@ -385,7 +385,7 @@ namespace MagicArrows.Classes.Game
 						{
 							pClipKey = string.Format("LINKMOVEEFFECT_LOOP_{0}", nPIdx);
 							YTTextureManager.SetImageClip(pClipKey, Classes.GarsaDex.GraphicsID.TextureID.TEX_ID_GAME_PANELS_03, 
-							                              194.0f * 2.0f, fArrowVPos * 2.0f, 98.0f, 98.0f, 60.0f * 2.0f, 60.0f * 2.0f);
+							                              194.0f * 2.0f, fArrowVPos * 2.0f, GameDefine.PANEL_SIZE_VER, GameDefine.PANEL_SIZE_VER, GameDefine.PANEL_SIZE * 2.0f, GameDefine.PANEL_SIZE * 2.0f);
 							YTTextureManager.DrawClippedTexWithID(pClipKey, Classes.GarsaDex.GraphicsID.TextureID.TEX_ID_GAME_PANELS_03,
 							                                      fDrawPosX,fDrawPosY);
 						}
@@ -398,7 +398,7 @@ namespace MagicArrows.Classes.Game
 			{
 
 
-				for(int nPIdx = 0; nPIdx < 40; nPIdx++)
+				for(int nPIdx = 0; nPIdx < GameDefine.PANEL_MAX; nPIdx++)
 				{
 					if(m_MAD.Panels[nPIdx].bActive == false)continue;
 
@@ -430,24 +430,24 @@ namespace MagicArrows.Classes.Game
 							if(m_MAD.Panels[nPIdx].bVerticallyMatched == true && m_MAD.Panels[nPIdx].bHorizontallyMatched == true)
 							{
 								YTTextureManager.SetImageClip(pClipKey, Classes.GarsaDex.GraphicsID.TextureID.TEX_ID_GAME_EFF_ELECTRIC_00,
-								                              fVPos * 2.0f, 130 * 2.0f, 99.0f, 99.0f, 60.0f * 2.0f, 60.0f * 2.0f, 0);
+								                              fVPos * 2.0f, 130 * 2.0f, 99.0f, 99.0f, GameDefine.PANEL_SIZE * 2.0f, GameDefine.PANEL_SIZE * 2.0f, 0);
 							}
 							else if(m_MAD.Panels[nPIdx].bVerticallyMatched == true)
 							{
 								YTTextureManager.SetImageClip(pClipKey, Classes.GarsaDex.GraphicsID.TextureID.TEX_ID_GAME_EFF_ELECTRIC_00,
-								                              fVPos * 2.0f, 2 * 2.0f, 99.0f, 99.0f, 60.0f * 2.0f, 60.0f * 2.0f, 0);
+								                              fVPos * 2.0f, 2 * 2.0f, 99.0f, 99.0f, GameDefine.PANEL_SIZE * 2.0f, GameDefine.PANEL_SIZE * 2.0f, 0);
 							}
 							else if(m_MAD.Panels[nPIdx].bHorizontallyMatched == true)
 							{
 								YTTextureManager.SetImageClip(pClipKey, Classes.GarsaDex.GraphicsID.TextureID.TEX_ID_GAME_EFF_ELECTRIC_00,
-								                              fVPos * 2.0f, 66 * 2.0f, 99.0f, 99.0f, 60.0f * 2.0f, 60.0f * 2.0f, 0);
+								                              fVPos * 2.0f, 66 * 2.0f, 99.0f, 99.0f, GameDefine.PANEL_SIZE * 2.0f, GameDefine.PANEL_SIZE * 2.0f, 0);
 							}
 							YTTextureManager.DrawClippedTexWithID(pClipKey, Classes.GarsaDex.GraphicsID.TextureID.TEX_ID_GAME_EFF_ELECTRIC_00, 
-							                                      fDrawPosX + 98.0f/2 + 17.0f, fDrawPosY + 98.0f/2 - 15.0f);
+							                                      fDrawPosX + GameDefine.PANEL_SIZE_VER/2 + 17.0f, fDrawPosY + GameDefine.PANEL_SIZE_VER/2 - 15.0f);
 						}
 					}
 				}
-				for(int nPIdx = 0; nPIdx < 40; nPIdx++)
+				for(int nPIdx = 0; nPIdx < GameDefine.PANEL_MAX; nPIdx++)
 				{
 					if(m_MAD.Panels[nPIdx].bActive == false)continue;
 
@@ -472,8 +472,8 @@ namespace MagicArrows.Classes.Game
 							YTTextureManager.SetImageClip(pClipKey, Classes.GarsaDex.GraphicsID.TextureID.TEX_ID_GAME_PANELS_00,
 							                              0.0f, 384.0f * 2.0f, 132.0f, 132.0f, 160.0f, 160.0f, 0);
 							YTTextureManager.DrawClippedTexWithID(pClipKey, Classes.GarsaDex.GraphicsID.TextureID.TEX_ID_GAME_PANELS_00,
-							                                      fDrawPosX + 98.0f/2 + 132.0f/8 + 2.0f,
-							                                      fDrawPosY + 98.0f/2 - 132.0f/8 - 2.0f);
+							                                      fDrawPosX + GameDefine.PANEL_SIZE_VER/2 + 132.0f/8 + 2.0f,
+							                                      fDrawPosY + GameDefine.PANEL_SIZE_VER/2 - 132.0f/8 - 2.0f);
 						}
 					}
 				}
@@ -482,7 +482,7 @@ namespace MagicArrows.Classes.Game
 
 
 			// Bumping panels move along their own Dir by 6 px per bump animation count.
-			for(int nPIdx = 0; nPIdx < 40; nPIdx++)
+			for(int nPIdx = 0; nPIdx < GameDefine.PANEL_MAX; nPIdx++)
 			{
 				if(m_MAD.Panels[nPIdx].bActive == false)continue;
 				if(m_MAD.Panels[nPIdx].bBumping == true)
@@ -517,8 +517,8 @@ namespace MagicArrows.Classes.Game
 
 					YTTextureManager.SetImageClip(pClipKey, nTexID, fU * 2.0f, fV * 2.0f, fPFPanelSize, fPFPanelSize,
 					                              fPFPanelSize * 2.0f, fPFPanelSize * 2.0f, 0);
-					YTTextureManager.DrawClippedTexWithID(pClipKey, nTexID, fDrawPosX + 98.0f/2,
-					                                      fDrawPosY + 98.0f/2, fPFPanelScale);
+					YTTextureManager.DrawClippedTexWithID(pClipKey, nTexID, fDrawPosX + GameDefine.PANEL_SIZE_VER/2,
+					                                      fDrawPosY + GameDefine.PANEL_SIZE_VER/2, fPFPanelScale);
 
 					GetPanelArrowTexIDUV(ref m_MAD.Panels[nPIdx], ref nTexID, ref fU, ref fV);
 					pClipKey = string.Format("HITPANEL_01_{0}", nPIdx);
@@ -537,17 +537,17 @@ namespace MagicArrows.Classes.Game
 						YT.YTClasses.Defines.YTmacro.CLAMP_MAX(ref fChangingPlainAnmScaleVal, 1.0f);
 						fAnmScale *= fChangingPlainAnmScaleVal;
 
-						fDrawPosX += 98.0f * (1.0f - fChangingPlainAnmScaleVal) * 0.5f;
-						fDrawPosY += 98.0f * (1.0f - fChangingPlainAnmScaleVal) * 0.5f;
+						fDrawPosX += GameDefine.PANEL_SIZE_VER * (1.0f - fChangingPlainAnmScaleVal) * 0.5f;
+						fDrawPosY += GameDefine.PANEL_SIZE_VER * (1.0f - fChangingPlainAnmScaleVal) * 0.5f;
 					}
-					YTTextureManager.DrawClippedTexWithID(pClipKey, nTexID, fDrawPosX + 98.0f/2,
-					                                       fDrawPosY + 98.0f/2, fPFPanelScale * fAnmScale);
+					YTTextureManager.DrawClippedTexWithID(pClipKey, nTexID, fDrawPosX + GameDefine.PANEL_SIZE_VER/2,
+					                                       fDrawPosY + GameDefine.PANEL_SIZE_VER/2, fPFPanelScale * fAnmScale);
 				}
 			}
 
 			// Only the leader of a change group draws the trail, and only after its flash ends.
 			// Bomb clears are skipped.
-			for(int nPIdx = 0; nPIdx < 40; nPIdx++)
+			for(int nPIdx = 0; nPIdx < GameDefine.PANEL_MAX; nPIdx++)
 			{
 				if(m_MAD.Panels[nPIdx].bActive == false)continue;
 
@@ -579,8 +579,8 @@ namespace MagicArrows.Classes.Game
 					
 					fDrawPosY += (int)fPFY;
 					
-					YTTextureManager.DrawClippedTexWithID(pClipKey, nTexID, fDrawPosX + 98.0f/2,
-					                                       fDrawPosY + 98.0f/2, fPFPanelScale);
+					YTTextureManager.DrawClippedTexWithID(pClipKey, nTexID, fDrawPosX + GameDefine.PANEL_SIZE_VER/2,
+					                                       fDrawPosY + GameDefine.PANEL_SIZE_VER/2, fPFPanelScale);
 				}
 
 				//arrow
@@ -610,8 +610,8 @@ namespace MagicArrows.Classes.Game
 				
 				// The link arrow fades with the change fade alpha over the trail.
 				Graphic2DSprite.SetSpriteColor(1.0f, 1.0f, 1.0f, m_MAD.Panels[nPIdx].fVanishingToChangeFadeAlpha );
-				YTTextureManager.DrawClippedTexWithID(pClipKey, nTexID2, fArrowDrawPosX + 98.0f/2,
-				                                       fArrowDrawPosY + 98.0f/2, fPFPanelScale);
+				YTTextureManager.DrawClippedTexWithID(pClipKey, nTexID2, fArrowDrawPosX + GameDefine.PANEL_SIZE_VER/2,
+				                                       fArrowDrawPosY + GameDefine.PANEL_SIZE_VER/2, fPFPanelScale);
 				m_MAD.Panels[nPIdx].Kind = tmpKind;
 				m_MAD.Panels[nPIdx].Dir = tmpDir;
 				m_MAD.Panels[nPIdx].Color = tmpColor;
@@ -623,7 +623,7 @@ namespace MagicArrows.Classes.Game
 			// up on top.
 			if(m_MAD.bPanelsFlipping == true)
 			{
-				for(int nLine = 0; nLine < 3; ++nLine)
+				for(int nLine = 0; nLine < GameDefine.PANEL_FLIPPING_MAX; ++nLine)
 				{
 					for(int nSide = 1; nSide >= 0; nSide--)
 					{
@@ -657,8 +657,8 @@ namespace MagicArrows.Classes.Game
 
 						SetPausedPanelColor(ref m_MAD.Panels[ m_MAD.FlippingPanels[ nLine, nSide ].nPanelID]);
 
-						YTTextureManager.DrawClippedTexWithID(pClipKey, nTexID, fDrawPosX + 98.0f/2,
-						                                      fDrawPosY + 98.0f/2, fPFPanelScale);
+						YTTextureManager.DrawClippedTexWithID(pClipKey, nTexID, fDrawPosX + GameDefine.PANEL_SIZE_VER/2,
+						                                      fDrawPosY + GameDefine.PANEL_SIZE_VER/2, fPFPanelScale);
 
 
 						// Near a frame edge a second copy is drawn shifted by the board size, 5*98
@@ -667,24 +667,24 @@ namespace MagicArrows.Classes.Game
 						float fLoopedDrawPosX = fDrawPosX;
 						float fLoopedDrawPosY = fDrawPosY;
 
-						if(m_MAD.FlippingPanels[ nLine, nSide ].NowPos.x < 5.0f)
+						if(m_MAD.FlippingPanels[ nLine, nSide ].NowPos.x < GameDefine.PFRAME_POS_X_VER)
 						{
-							fLoopedDrawPosX += 5*98;
+							fLoopedDrawPosX += 5*GameDefine.PANEL_SIZE_VER;
 							bLooped = true;
 						}
 						if(m_MAD.FlippingPanels[ nLine, nSide ].NowPos.x > 397.0f)
 						{
-							fLoopedDrawPosX -= 5*98;
+							fLoopedDrawPosX -= 5*GameDefine.PANEL_SIZE_VER;
 							bLooped = true;
 						}
-						if(m_MAD.FlippingPanels[ nLine, nSide ].NowPos.y < GameDefine.PFRAME_POS_Y_VER+98)
+						if(m_MAD.FlippingPanels[ nLine, nSide ].NowPos.y < GameDefine.PFRAME_POS_Y_VER+GameDefine.PANEL_SIZE_VER)
 						{
-							fLoopedDrawPosY += 6*98;
+							fLoopedDrawPosY += 6*GameDefine.PANEL_SIZE_VER;
 							bLooped = true;
 						}
-						if(m_MAD.FlippingPanels[ nLine, nSide ].NowPos.y > GameDefine.PFRAME_POS_Y_VER+6*98)
+						if(m_MAD.FlippingPanels[ nLine, nSide ].NowPos.y > GameDefine.PFRAME_POS_Y_VER+6*GameDefine.PANEL_SIZE_VER)
 						{
-							fLoopedDrawPosY -= 6*98;
+							fLoopedDrawPosY -= 6*GameDefine.PANEL_SIZE_VER;
 							bLooped = true;
 						}
 						if(bLooped == true)
@@ -693,8 +693,8 @@ namespace MagicArrows.Classes.Game
 
 							YTTextureManager.SetImageClip(pClipKey, nTexID, fU * 2.0f, fV * 2.0f, fPFPanelSize, fPFPanelSize,
 							                              fPFPanelSize * 2.0f, fPFPanelSize * 2.0f, 0);
-							YTTextureManager.DrawClippedTexWithID(pClipKey, nTexID, fLoopedDrawPosX + 98.0f/2,
-							                                      fLoopedDrawPosY + 98.0f/2, fPFPanelScale);
+							YTTextureManager.DrawClippedTexWithID(pClipKey, nTexID, fLoopedDrawPosX + GameDefine.PANEL_SIZE_VER/2,
+							                                      fLoopedDrawPosY + GameDefine.PANEL_SIZE_VER/2, fPFPanelScale);
 						}
 
 						GetPanelArrowTexIDUV(ref m_MAD.Panels[m_MAD.FlippingPanels[ nLine, nSide ].nPanelID], ref nTexID, ref fU, ref fV);
@@ -716,20 +716,20 @@ namespace MagicArrows.Classes.Game
 
 							fAnmScale *= fChangingPlainAnmScaleVal;
 
-							fDrawPosX += 98.0f * (1.0f - fChangingPlainAnmScaleVal) * 0.5f;
-							fDrawPosY -= 98.0f * (1.0f - fChangingPlainAnmScaleVal) * 0.5f;
+							fDrawPosX += GameDefine.PANEL_SIZE_VER * (1.0f - fChangingPlainAnmScaleVal) * 0.5f;
+							fDrawPosY -= GameDefine.PANEL_SIZE_VER * (1.0f - fChangingPlainAnmScaleVal) * 0.5f;
 						}
 
-						YTTextureManager.DrawClippedTexWithID(pClipKey, nTexID, fDrawPosX + 98.0f/2,
-						                                       fDrawPosY + 98.0f/2, fPFPanelScale * fAnmScale);
+						YTTextureManager.DrawClippedTexWithID(pClipKey, nTexID, fDrawPosX + GameDefine.PANEL_SIZE_VER/2,
+						                                       fDrawPosY + GameDefine.PANEL_SIZE_VER/2, fPFPanelScale * fAnmScale);
 
 						if(bLooped == true)
 						{
 							pClipKey = string.Format("CHANGEEFFECT2_{0}_{1}_looped", nLine, nSide);
 							YTTextureManager.SetImageClip(pClipKey, nTexID, fU * 2.0f, fV * 2.0f, fPFPanelSize, fPFPanelSize,
 							                              fPFPanelSize * 2.0f, fPFPanelSize * 2.0f, 0);
-							YTTextureManager.DrawClippedTexWithID(pClipKey, nTexID, fLoopedDrawPosX + 98.0f/2,
-							                                      fLoopedDrawPosY + 98.0f/2, fPFPanelScale * fAnmScale);
+							YTTextureManager.DrawClippedTexWithID(pClipKey, nTexID, fLoopedDrawPosX + GameDefine.PANEL_SIZE_VER/2,
+							                                      fLoopedDrawPosY + GameDefine.PANEL_SIZE_VER/2, fPFPanelScale * fAnmScale);
 						}
 					}
 				}
@@ -759,7 +759,7 @@ namespace MagicArrows.Classes.Game
 
 				if(IsScreenVertical() == true)
 				{
-					fOfsPos = (98.0f * fSlideScale - 98.0f)/2;
+					fOfsPos = (GameDefine.PANEL_SIZE_VER * fSlideScale - GameDefine.PANEL_SIZE_VER)/2;
 				}
 				else
 				{
@@ -775,8 +775,8 @@ namespace MagicArrows.Classes.Game
 
 				SetPausedPanelColor(ref m_MAD.Panels[ m_MAD.nSlidingPanelID]);
 
-				YTTextureManager.DrawClippedTexWithID(pClipKey, nTexID, fDrawPosX + 98.0f/2,
-				                                       fDrawPosY + 98.0f/2, fPFPanelScale * fSlideScale);
+				YTTextureManager.DrawClippedTexWithID(pClipKey, nTexID, fDrawPosX + GameDefine.PANEL_SIZE_VER/2,
+				                                       fDrawPosY + GameDefine.PANEL_SIZE_VER/2, fPFPanelScale * fSlideScale);
 
 				GetPanelArrowTexIDUV(ref m_MAD.Panels[m_MAD.nSlidingPanelID], ref nTexID, ref fU, ref fV);
 
@@ -803,18 +803,18 @@ namespace MagicArrows.Classes.Game
 					// otherwise.
 					if(IsScreenVertical() == true)
 					{
-						fDrawPosX += 98.0f * (1.0f - fChangingPlainAnmScaleVal) * 0.5f;
-						fDrawPosY += 98.0f * (1.0f - fChangingPlainAnmScaleVal) * 0.5f;
+						fDrawPosX += GameDefine.PANEL_SIZE_VER * (1.0f - fChangingPlainAnmScaleVal) * 0.5f;
+						fDrawPosY += GameDefine.PANEL_SIZE_VER * (1.0f - fChangingPlainAnmScaleVal) * 0.5f;
 					}
 					else
 					{
-						fDrawPosX += 60.0f * (1.0f - fChangingPlainAnmScaleVal) * 0.5f;
-						fDrawPosY += 60.0f * (1.0f - fChangingPlainAnmScaleVal) * 0.5f;
+						fDrawPosX += GameDefine.PANEL_SIZE_HEL * (1.0f - fChangingPlainAnmScaleVal) * 0.5f;
+						fDrawPosY += GameDefine.PANEL_SIZE_HEL * (1.0f - fChangingPlainAnmScaleVal) * 0.5f;
 					}
 				}
 
-				YTTextureManager.DrawClippedTexWithID(pClipKey, nTexID, fDrawPosX + 98.0f/2,
-				                                       fDrawPosY + 98.0f/2, fPFPanelScale * fSlideScale * fAnmScale);
+				YTTextureManager.DrawClippedTexWithID(pClipKey, nTexID, fDrawPosX + GameDefine.PANEL_SIZE_VER/2,
+				                                       fDrawPosY + GameDefine.PANEL_SIZE_VER/2, fPFPanelScale * fSlideScale * fAnmScale);
 			}
 
 

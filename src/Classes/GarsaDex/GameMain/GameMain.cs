@@ -7,6 +7,7 @@ using MagicArrows.YT.YTClasses.Components;
 using MagicArrows.YT.YTClasses.Graphics;
 using MagicArrows.Classes.Game;
 using MagicArrows.Classes.GarsaDex.GraphicsID;
+using MagicArrows.Classes.GarsaDex.Defines;
 
 using MagicArrows.PSMobile;
 
@@ -79,10 +80,10 @@ namespace MagicArrows.Classes.GarsaDex.GameMain
 						
 			// Defaults apply only to slots that have no saved value; the slot number is the last
 			// argument.
-			pStrgSg.SetDefaultUIntToUserSet		( 0, 0 );	// Version
-			pStrgSg.SetDefaultBoolToUserSet		( true, 1 );	// FirstBootFlg
+			pStrgSg.SetDefaultUIntToUserSet		( 0, GameDefine.KEY_APP_LAST_APP_VERSION );	// Version
+			pStrgSg.SetDefaultBoolToUserSet		( true, GameDefine.KEY_APP_FIRST_BOOT_FLG );	// FirstBootFlg
 			
-			pStrgSg.SetDefaultFloatToUserSet	( 0.8f, 2 );	// SoundVolume
+			pStrgSg.SetDefaultFloatToUserSet	( 0.8f, GameDefine.KEY_SETTINGS_MASTER_VOLUME );	// SoundVolume
 			pStrgSg.SetDefaultUIntToUserSet		( 0, 3 );		// VisitCnt
 			
 			pStrgSg.SetDefaultBoolToUserSet		( false, 4 );	// SealingFlgJewel
@@ -104,8 +105,8 @@ namespace MagicArrows.Classes.GarsaDex.GameMain
 			pStrgSg.SetDefaultUIntToUserSet		( 0, 16 );	// Total number of ranking game
 			pStrgSg.SetDefaultUIntToUserSet		( 0, 17 );	// Flower capture count
 			pStrgSg.SetDefaultUIntToUserSet		( 0, 18 );	// Total increase of experience
-			pStrgSg.SetDefaultUIntToUserSet		( 0, 19 );	// Login count
-			pStrgSg.SetDefaultUIntToUserSet		( 0, 20 );	// Accumulated playing hours
+			pStrgSg.SetDefaultUIntToUserSet		( 0, GameDefine.KEY_FUNSTAT_APP_START_COUNT );	// Login count
+			pStrgSg.SetDefaultUIntToUserSet		( 0, GameDefine.KEY_FUNSTAT_APP_PLAY_TIME_MINUTE );	// Accumulated playing hours
 			pStrgSg.SetDefaultUIntToUserSet		( 0, 21 );	// Acquired diamond
 			pStrgSg.SetDefaultUIntToUserSet		( 0, 22 );	// Acquired Tanzanite
 			pStrgSg.SetDefaultUIntToUserSet		( 0, 23 );	// Found treasure
@@ -136,11 +137,11 @@ namespace MagicArrows.Classes.GarsaDex.GameMain
 			
 			YTAppMain.SetDispProcBarGraph( true );
 			
-			float fMasterVolume = pStrgSg.GetFloatFromUserSet( 2 );
+			float fMasterVolume = pStrgSg.GetFloatFromUserSet( GameDefine.KEY_SETTINGS_MASTER_VOLUME );
 			SoundManager.SetMasterVolume( fMasterVolume );
 			
 			bool isUpdate = false;
-			uint uSavingVer = pStrgSg.GetUIntFromUserSet( 0 );
+			uint uSavingVer = pStrgSg.GetUIntFromUserSet( GameDefine.KEY_APP_LAST_APP_VERSION );
 			// Saved version is compared against this; 10000 / 100 gives 100, so only a change in
 			// the hundreds or higher clears the sealing flags.
 			uint uAppVer = 10000;
@@ -156,22 +157,22 @@ namespace MagicArrows.Classes.GarsaDex.GameMain
 				}
 				
 				// Written back so the update message shows only once per version change.
-				pStrgSg.SetUIntToUserSet( uAppVer, 0);
+				pStrgSg.SetUIntToUserSet( uAppVer, GameDefine.KEY_APP_LAST_APP_VERSION );
 			}
 			
-			bool bFirstBootFlg = pStrgSg.GetBoolFromUserSet( 1 );
+			bool bFirstBootFlg = pStrgSg.GetBoolFromUserSet( GameDefine.KEY_APP_FIRST_BOOT_FLG );
 
 			// On first boot the welcome message takes the place of the update message, so both
 			// never show together.
 			if ( bFirstBootFlg ) {
 				PopFirstBootMessage();
-				pStrgSg.SetBoolToUserSet( false, 1);
+				pStrgSg.SetBoolToUserSet( false, GameDefine.KEY_APP_FIRST_BOOT_FLG );
 			} else if ( isUpdate ) {
 				PopUpdatedMessage();
 			}
 
 			// Slot 19 counts launches and goes up once per start.
-			pStrgSg.CountUpUIntInUserSet(19);
+			pStrgSg.CountUpUIntInUserSet( GameDefine.KEY_FUNSTAT_APP_START_COUNT );
 
 			// Must run before the daily array fix below so today's login count is reset against
 			// the device date first.
@@ -234,7 +235,7 @@ namespace MagicArrows.Classes.GarsaDex.GameMain
 				
 				YTStorageManager pStrgSg = YTStorageManager.GetSharedInstance();
 				
-				pStrgSg.CountUpUIntInUserSet(20);
+				pStrgSg.CountUpUIntInUserSet( GameDefine.KEY_FUNSTAT_APP_PLAY_TIME_MINUTE );
 			}
 			
 			return true;

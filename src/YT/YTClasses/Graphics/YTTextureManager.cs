@@ -10,8 +10,8 @@ namespace MagicArrows.YT.YTClasses.Graphics
 {
 
     /// <summary>
-    /// Owns every sprite texture in fixed slots indexed by TextureID. The three arrays are sized 37
-    /// independently of TEXTURELIST_NUM, so an ID of 37 or more throws IndexOutOfRangeException.
+    /// Owns every sprite texture in fixed slots indexed by TextureID. The three arrays have one slot
+    /// per TextureID up to TEX_ID_MAX, independently of TEXTURELIST_NUM.
     /// </summary>
     public class YTTextureManager : YTTask
     {
@@ -20,9 +20,9 @@ namespace MagicArrows.YT.YTClasses.Graphics
         /// Slot 0 is taken by the rectangle texture that CreateRectTexture builds when the task is
         /// created.
         /// </summary>
-        private static Graphic2DSprite[] m_SpriteData = new Graphic2DSprite[37];
-        private static bool[] m_UsedSpriteData = new bool[37];
-        private static bool[] m_ReleaseLater = new bool[37];
+        private static Graphic2DSprite[] m_SpriteData = new Graphic2DSprite[(int)TextureID.TEX_ID_MAX];
+        private static bool[] m_UsedSpriteData = new bool[(int)TextureID.TEX_ID_MAX];
+        private static bool[] m_ReleaseLater = new bool[(int)TextureID.TEX_ID_MAX];
         static bool bInitialized = false;
         private static YTTextureManager SharedInstance = new YTTextureManager();
 
@@ -79,7 +79,7 @@ namespace MagicArrows.YT.YTClasses.Graphics
             // For each used slot this first clears its sprite list, then disposes it if it was
             // queued by ReleaseTextureLater. A texture marked for later release therefore stays
             // drawable until the next call here.
-            for (int i=0; i<37; ++i)
+            for (int i=0; i<(int)TextureID.TEX_ID_MAX; ++i)
             {
                 if (m_UsedSpriteData[i])
                 {
