@@ -139,28 +139,28 @@ namespace MagicArrows
 				Graphic2DSprite.SetSpriteColor(0.0f, 0.0f, 0.0f, 1.0f);
 				// 上の発光枠
 				YTTextureManager.SetImageClip ("GAME_FRAME_TOP", TextureID.TEX_ID_RESIDENT_RECT,
-					0.0f, 0.0f, 544.0f, (float)thickness, 32.0f, 32.0f);
+					0.0f, 0.0f, 544.0f, thickness, 32.0f, 32.0f);
 				// Top strip is 800 high and drawn at y 105 - 800 = -695, so its lower edge lands
 				// exactly at y 105.
 				YTTextureManager.DrawClippedTexWithID ("GAME_FRAME_TOP", TextureID.TEX_ID_RESIDENT_RECT,
-					0.0f, (float)(105 - thickness), 1.0f);
+					0.0f, 105 - thickness, 1.0f);
 				// 下の発光枠
 				YTTextureManager.SetImageClip( "GAME_FRAME_BOTTOM", TextureID.TEX_ID_RESIDENT_RECT,
-					0.0f, 0.0f, 544.0f, (float)thickness, 32.0f, 32.0f );
+					0.0f, 0.0f, 544.0f, thickness, 32.0f, 32.0f );
 				YTTextureManager.DrawClippedTexWithID ("GAME_FRAME_BOTTOM", TextureID.TEX_ID_RESIDENT_RECT,
 					0.0f, 855.0f, 1.0f );
 				// 左の発光枠
 				YTTextureManager.SetImageClip( "GAME_FRAME_LEFT", TextureID.TEX_ID_RESIDENT_RECT,
-					0.0f, 0.0f, (float)thickness_side, (float)(thickness - 105 + 855 + thickness), 32.0f, 32.0f );
+					0.0f, 0.0f, thickness_side, thickness - 105 + 855 + thickness, 32.0f, 32.0f );
 				YTTextureManager.DrawClippedTexWithID ("GAME_FRAME_LEFT", TextureID.TEX_ID_RESIDENT_RECT,
-					(float)(5 - thickness_side),
-					(float)(105 - thickness), 1.0f );
+					5 - thickness_side,
+					105 - thickness, 1.0f );
 				// 右の発光枠
 				YTTextureManager.SetImageClip( "GAME_FRAME_RIGHT", TextureID.TEX_ID_RESIDENT_RECT,
-					0.0f, 0.0f, (float)thickness_side, (float)(thickness - 105 + 855 + thickness), 32.0f, 32.0f );
+					0.0f, 0.0f, thickness_side, thickness - 105 + 855 + thickness, 32.0f, 32.0f );
 				YTTextureManager.DrawClippedTexWithID ("GAME_FRAME_RIGHT", TextureID.TEX_ID_RESIDENT_RECT,
 					539.0f,
-					(float)(105 - thickness), 1.0f );
+					105 - thickness, 1.0f );
 			}
 
 			if (GameDefine.debug_draw == true) {

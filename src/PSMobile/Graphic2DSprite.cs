@@ -218,7 +218,6 @@ namespace MagicArrows.PSMobile
 		// set position
 		public void SetSpritePos(string hash_key, int posx, int posy )
 		{
-			Vector2 pos;
 			float x;
 			float y;
 
@@ -227,29 +226,26 @@ namespace MagicArrows.PSMobile
 			{
 				// In vertical mode the input x and y are swapped to match the rotated camera;
 				// there is no Y flip in this case.
-				x = (float)(posy);							// X軸 = 縦方向に延びる座標系(カメラ座標系)
-				y = (float)(posx);							// Y軸 = 横方向に延びる座標系(カメラ座標系)
+				x = posy;							// X軸 = 縦方向に延びる座標系(カメラ座標系)
+				y = posx;							// Y軸 = 横方向に延びる座標系(カメラ座標系)
 			}
 			// 横画面の場合
 			else
 			{
-				x = (float)(posx);							// X軸 = 横方向に延びる座標系
+				x = posx;							// X軸 = 横方向に延びる座標系
 				// Input Y counts down from the top; the camera's Y counts up, so it is flipped
 				// against the screen height. Example: posy 100 on a 544-high screen gives y 444.
-				y = (float)( Graphics2D.GetGraphicsContext().Screen.Height - posy);	// Y軸 = 縦方向に延びる座標系
+				y = Graphics2D.GetGraphicsContext().Screen.Height - posy;	// Y軸 = 縦方向に延びる座標系
 			}
 
-			pos = new Vector2( x, y );
 			// Throws KeyNotFoundException if the key was never added.
-			m_SpriteUVCache[hash_key].Position = pos;
+			m_SpriteUVCache[hash_key].Position = new Vector2( x, y );
 		}
 
 		// set size
 		public void SetSpriteSize(string hash_key, int sizex, int sizey )
 		{
-			float x = (float)(sizex);
-			float y = (float)(sizey);
-			m_SpriteUVCache[hash_key].Quad.S = new Vector2( x, y );
+			m_SpriteUVCache[hash_key].Quad.S = new Vector2( sizex, sizey );
 		}
 
 		// set scaling

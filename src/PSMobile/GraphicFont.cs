@@ -65,15 +65,15 @@ namespace MagicArrows.PSMobile
 			// 縦画面の場合
 			if( PSMApplication.GetScreenType() == PSMApplication.SCREEN_TYPE_VERTICAL )
 			{
-				x = (float)(posy);							// X軸 = 縦方向に延びる座標系
-				y = (float)(posx);							// Y軸 = 横方向に延びる座標系
+				x = posy;							// X軸 = 縦方向に延びる座標系
+				y = posx;							// Y軸 = 横方向に延びる座標系
 				m_Label[m_UseLabelNum].Angle = Math.Deg2Rad(90.0f);
 			}
 			// 横画面の場合
 			else
 			{
-				x = (float)(posx);							// X軸 = 横方向に延びる座標系
-				y = (float)( Graphics2D.GetGraphicsContext().Screen.Height - posy);	// Y軸 = 縦方向に延びる座標系
+				x = posx;							// X軸 = 横方向に延びる座標系
+				y = Graphics2D.GetGraphicsContext().Screen.Height - posy;	// Y軸 = 縦方向に延びる座標系
 				m_Label[m_UseLabelNum].Angle = 0.0f;
 			}
 

@@ -407,7 +407,7 @@ namespace MagicArrows.Classes.Game
 							int nAddScore = (int)( EndlessScoreCalcParamTable.s_EndlessScoreCalcParam.uLinkScorePerPanel * EndlessScoreCalcParamTable.s_EndlessScoreCalcParam.LinkScoreAdjTbl[0] );
 							this.AddScore( nAddScore );
 
-							if( m_MAD.Panels[nTappedPanelID].nLinkingCnt > (long)(m_MAD.uBestLinkCnt) )
+							if( m_MAD.Panels[nTappedPanelID].nLinkingCnt > m_MAD.uBestLinkCnt )
 								m_MAD.uBestLinkCnt = (uint)(m_MAD.Panels[nTappedPanelID].nLinkingCnt);
 
 							++m_MAD.uMagicStartCnt;
@@ -667,7 +667,7 @@ namespace MagicArrows.Classes.Game
 											* (m_MAD.Panels[ChkPanelID].nLinkingOverLinkCnt + 1);
 							this.AddScore( nAddScore );
 
-							if( m_MAD.Panels[ChkPanelID].nLinkingCnt > (long)(m_MAD.uBestLinkCnt) )
+							if( m_MAD.Panels[ChkPanelID].nLinkingCnt > m_MAD.uBestLinkCnt )
 								m_MAD.uBestLinkCnt = (uint)(m_MAD.Panels[ChkPanelID].nLinkingCnt);
 
 							--m_MAD.nPanelNumForNextLevel_AHEAD;

@@ -708,7 +708,7 @@ namespace MagicArrows.Classes.Game
 
 			for ( int y = 1; y < GameDefine.PFRAME_SIZE_Y - 1; ++y ) {
 				for ( int x = 0; x < GameDefine.PFRAME_SIZE_X; ++x ) {
-					SetPanel( x, y, (PanelKind)(int)Data[n], (PanelColor)(int)Data[n + 1], (PanelDir)(int)Data[n + 2] );
+					SetPanel( x, y, (PanelKind)Data[n], (PanelColor)Data[n + 1], (PanelDir)Data[n + 2] );
 					n += 3;
 				}
 			}

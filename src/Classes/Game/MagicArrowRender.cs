@@ -344,14 +344,14 @@ namespace MagicArrows.Classes.Game
 					// same tutorial offset as the arrow.
 					GetWorldPosFromPFrameIdx(ref FrameCornerPos, 0, 0);
 					FrameCornerPos.y += (int)fPFY;
-					if(bLooped == false && fDrawPosX < (float)FrameCornerPos.x)
+					if(bLooped == false && fDrawPosX < FrameCornerPos.x)
 					{
 						bLooped = true;
 						fDrawPosX += 490.0f;
 					}
 					GetWorldPosFromPFrameIdx(ref FrameCornerPos, 4, 0);
 					FrameCornerPos.y += (int)fPFY;
-					if(bLooped == false && fDrawPosX > (float)FrameCornerPos.x)
+					if(bLooped == false && fDrawPosX > FrameCornerPos.x)
 					{
 						bLooped = true;
 						fDrawPosX -= 490.0f;
@@ -362,14 +362,14 @@ namespace MagicArrows.Classes.Game
 					// The arrow rests 20 px above its panel, so it has passed the top edge once it
 					// is 20 px above its rest in row 1, as it has passed the bottom edge once it is
 					// 20 px below its rest in row 6.
-					if(bLooped == false && fDrawPosY < (float)FrameCornerPos.y - 40.0f)
+					if(bLooped == false && fDrawPosY < FrameCornerPos.y - 40.0f)
 					{
 						bLooped = true;
 						fDrawPosY += 588.0f;
 					}
 					GetWorldPosFromPFrameIdx(ref FrameCornerPos, 0, 6);
 					FrameCornerPos.y += (int)fPFY;
-					if(bLooped == false && fDrawPosY > (float)FrameCornerPos.y)
+					if(bLooped == false && fDrawPosY > FrameCornerPos.y)
 					{
 						bLooped = true;
 						fDrawPosY -= 588.0f;
@@ -577,7 +577,7 @@ namespace MagicArrows.Classes.Game
 					float fDrawPosX = m_MAD.Panels[nPIdx].VanishingToChangeEffWorldPos[ i ].x;
 					float fDrawPosY = m_MAD.Panels[nPIdx].VanishingToChangeEffWorldPos[ i ].y;
 					
-					fDrawPosY += (int)fPFY;
+					fDrawPosY += fPFY;
 					
 					YTTextureManager.DrawClippedTexWithID(pClipKey, nTexID, fDrawPosX + GameDefine.PANEL_SIZE_VER/2,
 					                                       fDrawPosY + GameDefine.PANEL_SIZE_VER/2, fPFPanelScale);

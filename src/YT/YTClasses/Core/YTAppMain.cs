@@ -31,7 +31,7 @@ namespace MagicArrows.YT.YTClasses.Core
 
 		public static bool SetGameMain(GameMain pGameMain)
 		{
-			YTAppMain pAppMain = GetSharedInstance ();
+			GetSharedInstance ();
 			// A null game is rejected and the previously set game stays.
 			if (pGameMain == null)
 				return false;
@@ -44,7 +44,7 @@ namespace MagicArrows.YT.YTClasses.Core
 		/// </summary>
 		public static GameMain GetGameMain()
 		{
-			YTAppMain pAppMain = GetSharedInstance ();
+			GetSharedInstance ();
 			return m_pGameMain;
 		}
 
@@ -60,7 +60,7 @@ namespace MagicArrows.YT.YTClasses.Core
 
 		public static void SetDispProcBarGraph(bool bDisp)
 		{
-			YTAppMain pAppMain = GetSharedInstance ();
+			GetSharedInstance ();
 		}
 
 		public void InitMembers()
@@ -103,25 +103,25 @@ namespace MagicArrows.YT.YTClasses.Core
 			// Phases timed per frame: update1 is mainUpdate, update2 the gap before prerender,
 			// render1 Prerender, render2 mainRender including the bar graph, render3 Postrender.
 			// The order update, prerender, render, postrender must stay as is.
-			double proc_start = (double)clock ()/ (double)CLOCKS_PER_SEC;
+			double proc_start = (double)clock() / CLOCKS_PER_SEC;
 
 			mainUpdate();
 
-			double proc_end1 = (double)clock () / (double)CLOCKS_PER_SEC;
+			double proc_end1 = (double)clock() / CLOCKS_PER_SEC;
 
-			double before_render = (double)clock () / (double)CLOCKS_PER_SEC;
+			double before_render = (double)clock() / CLOCKS_PER_SEC;
 
 			YTViewManager.Prerender();
 
-			double proc_end2 = (double)clock() / (double)CLOCKS_PER_SEC;
+			double proc_end2 = (double)clock() / CLOCKS_PER_SEC;
 
 			mainRender();
 
-			double after_render = (double)clock() / (double)CLOCKS_PER_SEC;
+			double after_render = (double)clock() / CLOCKS_PER_SEC;
 
 			YTViewManager.Postrender();
 
-			double proc_end3 = (double)clock() / (double)CLOCKS_PER_SEC;
+			double proc_end3 = (double)clock() / CLOCKS_PER_SEC;
 
 			m_fProcTime_update1 = (float)(proc_end1-proc_start);
 			m_fProcTime_update2 = (float)(before_render-proc_end1);
@@ -226,7 +226,7 @@ namespace MagicArrows.YT.YTClasses.Core
 			int nFPS = YTAppParam.GetFPS();
 			// Each phase is drawn as a share of one frame's budget. At 30 FPS the frame is about
 			// 0.0333 s, so an update of 0.01 s gives rate 0.3 and a bar 30 units wide out of 100.
-			float frame_time = 1.0f/(float)nFPS;
+			float frame_time = 1.0f/nFPS;
 			float rate_update1	= m_fProcTime_update1/frame_time;
 			float rate_update2	= m_fProcTime_update2/frame_time;
 			float rate_render1	= m_fProcTime_render1/frame_time;

@@ -17,9 +17,7 @@ namespace MagicArrows.YT.YTClasses.Core
 
 		public static YTTask GetRootTask()
 		{
-			YTTaskManager pManager = GetSharedInstance();
-			YTTask pRootTask = pManager.m_pRootTask;
-			return pRootTask;
+			return GetSharedInstance().m_pRootTask;
 		}
 
 		/// <summary>
